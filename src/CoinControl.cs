@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Rewrites every linked coin label each frame, so they follow any change to the stored coin count.
+/// </summary>
+public class CoinControl : MonoBehaviour
+{
+    public Text[] txt;
+    // Update is called once per frame
+    void Update()
+    {
+        foreach (Text a in txt)
+            a.text = DataScript.Instance.GetCoin() + "";
+    }
+}

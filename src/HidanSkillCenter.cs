@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Animation-event hooks for the two-sided skill.
+/// </summary>
+public class HidanSkillCenter : SkillTwoSide
+{
+    public void FinishSumonSkill()
+    {
+
+        FinishSkillAttack2Side();
+    }
+    public void ActiveSumonSkillButton()
+    {
+        ButtonSkill2Side.Instance.SetCooldownAcive(true);
+    }
+    public void MakeLightingSound()
+    {
+        SoundManager.Instance.MakeChidoriSound();
+    }
+}

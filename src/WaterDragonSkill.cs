@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class WaterDragonSkill : Skill1 {
+
+	public GameObject waterDragon;
+	public Transform waterDragonPoint;
+	AttackScript attackControl;
+	ThrowScript throwScript;
+	ControllerUseSkill controllerUseSkill;
+	DirectionControl directionControl;
+	// Use this for initialization
+	void Start () 
+	{
+		animator = GetComponent<Animator>();
+		rig2D = GetComponent<Rigidbody2D>();
+		attackControl = AttackScript.Instance;		
+		throwScript = ThrowScript.Instance;
+		directionControl = GetComponent<DirectionControl>();
+		controllerUseSkill = ControllerUseSkill.Instance;
+	}
+
+	public void GenDragon() 
+	{
+		SoundManager.Instance.MakeWaterSound();
+		if(directionControl.currentDirection == "left") {
+			GameObject newKunai = Instantiate(waterDragon, waterDragonPoint.position, gameObject.transform.rotation) as GameObject;
+			newKunai.GetComponent<ItemScript>().direction = "left";
+		}
+		else {
+			GameObject newKunai = Instantiate(waterDragon, waterDragonPoint.position, gameObject.transform.rotation) as GameObject;
+			newKunai.GetComponent<ItemScript>().direction = "right";
+		}
+	}
+
+	public void MakeHandSealSound()
+	{
+		SoundManager.Instance.MakeHandSealSound();
+	}
+}
