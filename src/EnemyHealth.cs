@@ -5,10 +5,8 @@ using System.Collections;
 /// Hit and death handling. Dying and Dying with forces use health. The skill and kick paths kill on
 /// any hit.
 /// </summary>
-public class EnemyHealth : AbstractAction {
+public class EnemyHealth : AbstractEnemy {
 	public int health=1;
-
-	public bool isDie;
 
 	public DirectionControl directionControl;
 	public EnemyAttack attackController;
@@ -280,7 +278,7 @@ public class EnemyHealth : AbstractAction {
     /// <summary>
     /// Without a direction argument, the impulse follows the way the enemy currently faces.
     /// </summary>
-    public virtual void DyingBySkill()
+    public override void DyingBySkill()
     {
 
         StopAllCoroutines();
@@ -386,6 +384,19 @@ public class EnemyHealth : AbstractAction {
         DisableComponentWhenDie();
 
        
+    }
+
+    /// <summary>
+    /// A melee hit knocks the enemy toward the way it faces.
+    /// </summary>
+    public override void Dying()
+    {
+        Dying(directionControl.currentDirection);
+    }
+
+    public override void Stun()
+    {
+        attackController.Stun();
     }
 
 	public void Remove() {

@@ -72,6 +72,11 @@ public class GameManagerTest : MonoBehaviour {
     {
         GameOver();
     }
+    // ContinuePanel.No sends this when the player declines to continue.
+    public void NoContinue()
+    {
+        GameOver();
+    }
 
     /// <summary>
     /// The high-score label compares against the stored best before SaveHighScore writes the new

@@ -14,6 +14,8 @@ public class GameService : MonoBehaviour
     public static GameService Instance;
     public int hiScore = 100;
     private string leaderBoardIdNoHack = "LeaderBoard2.0";
+    // The address CheckConnection reads; the host points it elsewhere where needed.
+    public string connectionCheckUrl = "http://google.com";
 
     void Awake()
     {
@@ -61,7 +63,7 @@ public class GameService : MonoBehaviour
     {
 
         // Treats any readable 2xx response as a connection. Both non-empty branches return true.
-        string HtmlText = GetHtmlFromUri("http://google.com");
+        string HtmlText = GetHtmlFromUri(connectionCheckUrl);
 
         if (HtmlText == "")
         {

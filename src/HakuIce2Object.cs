@@ -47,9 +47,8 @@ public class HakuIce2Object : MonoBehaviour {
     {
         if (other.tag == "Enemy")
         {
-            // Expects every object tagged Enemy to carry AbstractEnemyScript; otherwise this
-            // throws.
-            other.gameObject.GetComponent<AbstractEnemyScript>().DieBySkill();
+            // Expects every object tagged Enemy to carry AbstractEnemy; otherwise this throws.
+            other.gameObject.GetComponent<AbstractEnemy>().DyingBySkill();
             SpecialEffectsHelper.Instance.GenRandomEffect(other.gameObject);
             SoundManager.Instance.MakeRandomHitSound();
         }

@@ -6,8 +6,10 @@ using UnityEngine;
 /// Spawns each wave's enemies beside the player and moves on to the next level when the current one
 /// is finished.
 /// </summary>
-public class SpawnScript : MonoBehaviour
+public class Spawner : MonoBehaviour
 {
+    public static Spawner instance;
+    public float rate = 1;
 
     public Transform[] spawnPoints;
     public int currentLevel;
@@ -18,6 +20,10 @@ public class SpawnScript : MonoBehaviour
     Vector3 originalPosition;
     public float deltaX;
     public Transform player;
+    void Awake()
+    {
+        instance = this;
+    }
     void Start()
     {
         currentLevel = 1;
@@ -91,8 +97,8 @@ public class SpawnScript : MonoBehaviour
         // type is 1-based, so enemies and level.enemies are indexed with type - 1.
         GameObject gameObject = Instantiate(enemies[type - 1], spawnPosition, spawnPoints[point].rotation);
         // Enemies from the right side get "right" and enemies from the left get "left", passed
-        // through SetDirection.
-        gameObject.SendMessage("SetDirection", point == 0 ? "right" : "left");
+        // through SetSide.
+        gameObject.SendMessage("SetSide", point == 0 ? "right" : "left");
         level.enemies[type - 1].isSpawnming = false;
     }
 }

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the HUD's skill buttons: the cooldown of SkillButton, and Click for the button, which
+/// starts the skill when the cooldown allows and otherwise plays the kunai-drop sound.
+/// </summary>
+public abstract class AbstractButtonSkill : SkillButton
+{
+    public void Click()
+    {
+        if (CanUseSkill())
+        {
+            UseSkill();
+        }
+        else
+        {
+            SoundManager.Instance.MakeKunaiDropSound();
+        }
+    }
+
+    protected abstract void UseSkill();
+}

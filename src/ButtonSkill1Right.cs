@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// HUD button for Skill1.UseSkillRight.
+/// </summary>
+public class ButtonSkill1Right : AbstractButtonSkill
+{
+    public static ButtonSkill1Right Instance;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    protected override void UseSkill()
+    {
+        Skill1.Instance.UseSkillRight();
+    }
+}

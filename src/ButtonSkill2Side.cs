@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// HUD button for SkillTwoSide.UseSkill.
+/// </summary>
+public class ButtonSkill2Side : AbstractButtonSkill
+{
+    public static ButtonSkill2Side Instance;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    protected override void UseSkill()
+    {
+        SkillTwoSide.Instance.UseSkill();
+    }
+}
