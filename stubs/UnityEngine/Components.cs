@@ -1,0 +1,150 @@
+// Stand-in for the Unity engine (not the real engine), written for this project:
+// Animator with host-given clip events, renderers and sprites, audio, camera.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
+
+    // An animation event: when `state` has played `time` seconds, `method` is sent to the object.
+    public class ClipEvent
+    {
+        public string state;
+        public float time;
+        public string method;
+        public object value;
+    }
+
+    public struct AnimatorStateInfo
+    {
+        readonly string state;
+        internal AnimatorStateInfo(string state, float time) { this.state = state; this.time = time; }
+        public float time { get; }
+        public bool IsName(string name) => state == name;
+    }
+
+    public class Animator : Behaviour
+    {
+        public List<ClipEvent> events = new();   // shared by clones
+        public string defaultState;              // played on Awake
+        public float speed { get; set; } = 1;
+        public AnimatorUpdateMode updateMode { get; set; }
+        string current;
+        float stateTime;
+        int plays;
+        List<ClipEvent> fired = new();
+
+        public Animator On(string state, float time, string method, object value = null)
+        {
+            events.Add(new ClipEvent { state = state, time = time, method = method, value = value });
+            return this;
+        }
+
+        public void Play(string stateName)
+        {
+            current = stateName;
+            stateTime = 0;
+            fired.Clear();
+            plays++;
+        }
+        public void Play(string stateName, int layer, float normalizedTime = 0) => Play(stateName);
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(current, stateTime);
+
+        internal override void OnAwake() { if (defaultState != null && current == null) Play(defaultState); }
+        internal override void AfterClone() { current = null; stateTime = 0; fired = new List<ClipEvent>(); }
+
+        // Called once a frame by the engine: advance the state, fire the events it has reached.
+        internal void Advance()
+        {
+            if (current == null) return;
+            stateTime += (updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime) * speed;
+            int serial = plays;
+            foreach (var e in events.Where(e => e.state == current).OrderBy(e => e.time).ToList())
+            {
+                if (plays != serial || destroyed || !enabled || !go.activeInHierarchy) break;
+                if (e.time > stateTime || fired.Contains(e)) continue;
+                fired.Add(e);
+                if (e.value != null) go.SendMessage(e.method, e.value); else go.SendMessage(e.method);
+            }
+        }
+    }
+
+    public class Animation : Behaviour { }
+
+    public class Sprite : Object
+    {
+        public Vector2 size = Vector2.one;
+        internal Sprite() { }
+    }
+
+    public class Renderer : Component
+    {
+        internal bool seen; // was inside the camera view at the last check
+        public bool enabled { get; set; } = true;
+        public bool isVisible => seen;
+        public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
+        internal override void AfterClone() => seen = false;
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite;
+        public Color color = Color.white;
+        public bool flipX;
+        public override Bounds bounds
+        {
+            get
+            {
+                Vector3 s = transform.lossyScale;
+                Vector2 size = sprite == null ? Vector2.zero : sprite.size;
+                return new Bounds(transform.position, new Vector3(size.x * Mathf.Abs(s.x), size.y * Mathf.Abs(s.y), 0));
+            }
+        }
+    }
+
+    public class AudioClip : Object
+    {
+        public float length { get; internal set; } = 1;
+        internal AudioClip() { }
+    }
+
+    // Play records the clip in Host.PlayedClips when the source is enabled and active.
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1;
+        public bool loop, mute;
+        public bool playOnAwake = true;
+        bool playing;
+        float startedAt, playLength;
+
+        public bool isPlaying => playing && isActiveAndEnabled && (loop || Time.unscaledTime < startedAt + playLength);
+
+        public void Play()
+        {
+            if (clip == null || !isActiveAndEnabled) return;
+            Host.PlayedClips.Add(clip);
+            playing = true;
+            startedAt = Time.unscaledTime;
+            playLength = clip.length;
+        }
+        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1)
+        {
+            if (oneShot != null && isActiveAndEnabled) Host.PlayedClips.Add(oneShot);
+        }
+        public void Stop() => playing = false;
+
+        internal override void OnEnabled() { if (playOnAwake) Play(); }
+        internal override void AfterClone() => playing = false;
+    }
+
+    public class Camera : Behaviour
+    {
+        public float orthographicSize = 5;
+        public float aspect => (float)Screen.width / Screen.height;
+        public static Camera main =>
+            Engine.LiveComponents<Camera>().FirstOrDefault(c => c.enabled && !c.destroyed && c.tag == "MainCamera");
+    }
+}
