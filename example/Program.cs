@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,6 +16,9 @@ public static class Game
     public static void Start(string prefsPath = null)
     {
         Host.Reset(prefsPath);
+        // The ads stand-in's shared rewarded video and show count start anew, as on a new launch.
+        RewardBasedVideoAd.Reset();
+        InterstitialAd.ShowCount = 0;
         Host.Seed(1);
         Register();
         Host.LoadScene(0);

@@ -52,8 +52,12 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(current, stateTime);
 
+        bool enabledBefore;
+
         internal override void OnAwake() { if (defaultState != null && current == null) Play(defaultState); }
-        internal override void AfterClone() { current = null; stateTime = 0; fired = new List<ClipEvent>(); }
+        // Enabled again (or its object activated again), it starts over from its default state.
+        internal override void OnEnabled() { if (enabledBefore) Play(defaultState ?? current); enabledBefore = true; }
+        internal override void AfterClone() { current = null; stateTime = 0; fired = new List<ClipEvent>(); enabledBefore = false; }
 
         // Called once a frame by the engine: advance the state, fire the events it has reached.
         internal void Advance()
