@@ -76,8 +76,8 @@ public class HindanSkill1 : Skill1
     }
     public void DeActiveSkillButton()
     {
-        ButtonSkill2Left.Instance.SetCooldownAcive(false);
-        ButtonSkill2Right.Instance.SetCooldownAcive(false);
+        ButtonSkill1Left.Instance.SetCooldownAcive(false);
+        ButtonSkill1Right.Instance.SetCooldownAcive(false);
     }
     public void ActiveSkillButton()
     {

@@ -23,7 +23,6 @@ public class PlayTests : IDisposable
     // The menu (its singletons write the first-launch data), then scene 1 as the menu's Play loads it.
     GameManagerTest Arena(bool waves = true, Action<DataScript> before = null)
     {
-        RewardBasedVideoAd.Reset(); // the ads stand-in's shared video would keep earlier tests' handlers
         Game.Start(prefs);
         Host.Step();
         before?.Invoke(DataScript.Instance);

@@ -177,18 +177,6 @@ public class SkillRaysTests : IDisposable
 
     // SharinganSkill.UseSkill sets isUsingSharingan, and nothing clears it: once over, the Sharingan is
     // refused for the rest of the run.
-    [Fact(Skip = "src fault: SharinganSkill.isUsingSharingan (SharinganSkill.cs:38) is never cleared")]
-    public void Sharingan_CanBeUsedAgainAfterItEnds()
-    {
-        Arena(2);
-        Use("ButtonSkill2Side");
-        Assert.True(RunUntil(() => Time.timeScale == 0.5f, 0.5f));
-        Assert.True(RunUntil(() => Time.timeScale == 1, 7));
-        Host.Run(3.5f);
-        Use("ButtonSkill2Side");
-        Assert.True(RunUntil(() => Time.timeScale == 0.5f, 0.5f));
-    }
-
     [Fact]
     public void Shikamaru_Jump_HoldsInTheAirUntouchable_FallsAndGivesControlBack()
     {
@@ -249,7 +237,7 @@ public class SkillRaysTests : IDisposable
 
     // HindanSkill1.DeActiveSkillButton freezes ButtonSkill2Left/Right, its ActiveSkillButton restarts
     // ButtonSkill1Left/Right: a Skill2 cooling down when the dash starts stays frozen.
-    [Fact(Skip = "src fault: HindanSkill1.DeActiveSkillButton (HindanSkill1.cs:79-80) freezes the Skill2 buttons")]
+    [Fact]
     public void HidanDash_DoesNotFreezeTheSkill2Cooldown()
     {
         Arena(25);

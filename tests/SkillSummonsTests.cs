@@ -154,8 +154,8 @@ public class SkillSummonsTests : IDisposable
         AssertKilledAndBack(enemy, button);
     }
 
-    // A skill object shown again must play its clip again (Unity restarts an Animator from its
-    // default state when its object is re-activated); the stand-in's Animator keeps the fired state.
+    // A skill object shown again plays its clip again (an Animator restarts from its default state
+    // when its object is re-activated, as in Unity), so a second use ends too.
     [Fact]
     public void Susanoo_SecondUse_ThroughEngineStandIn_GivesControlBackAgain()
     {
@@ -164,6 +164,8 @@ public class SkillSummonsTests : IDisposable
         {
             Assert.True(RunUntil(() => ButtonSkill1Right.Instance.CanUseSkill(), 4));
             Use("Skill1", enemy);
+            Assert.False(AttackScript.Instance.canAttack);
+            Assert.True(RunUntil(() => Shown("SusanooGiant"), 1));
             Assert.True(RunUntil(() => AttackScript.Instance.canAttack, 2.5f));
         }
     }
