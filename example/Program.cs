@@ -88,6 +88,7 @@ public static class Game
     static void Main(string[] args)
     {
         Start(args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "ninja-" + Guid.NewGuid() + ".prefs"));
+        Host.Step();
         Console.WriteLine(Status());
         string line;
         while ((line = Console.ReadLine()) != null)

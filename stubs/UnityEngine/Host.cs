@@ -329,7 +329,7 @@ namespace UnityEngine
             if (ex is TargetInvocationException { InnerException: not null } tie) ex = tie.InnerException;
             string line = "Exception: " + ex.GetType().FullName + ": " + ex.Message;
             Host.LogLines.Add(line);
-            Console.Error.WriteLine(line + Environment.NewLine + ex.StackTrace);
+            Console.Error.WriteLine(line + " " + ex.StackTrace?.Split('\n')[0].Trim());
         }
 
         internal static void Guard(Action a)
