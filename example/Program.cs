@@ -87,7 +87,8 @@ public static class Game
 
     static void Main(string[] args)
     {
-        Start(args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "ninja-" + Guid.NewGuid() + ".prefs"));
+        string prefs = args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "ninja-" + Guid.NewGuid() + ".prefs");
+        Start(prefs);
         Host.Step();
         Console.WriteLine(Status());
         string line;
@@ -96,5 +97,6 @@ public static class Game
             if (!Command(line)) break;
             if (line.Trim().Length > 0 && !line.Trim().StartsWith("#")) Console.WriteLine(Status());
         }
+        if (args.Length == 0) File.Delete(prefs);
     }
 }

@@ -1,8 +1,6 @@
 // The arena's jobs (P1-P6, P8-P14 of JOBS.md) played through the scenes the example builds: the
 // menu's singletons, then the arena of character 0, with taps, keys, clicks and clip events.
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using GoogleMobileAds.Api;
@@ -10,70 +8,17 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class PlayTests : IDisposable
+public class PlayTests : ArenaTest
 {
-    readonly string prefs = Path.Combine(Path.GetTempPath(), "play-" + Guid.NewGuid().ToString("N") + ".prefs");
-
-    public void Dispose()
-    {
-        Host.Reset();
-        File.Delete(prefs);
-    }
-
-    // The menu (its singletons write the first-launch data), then scene 1 as the menu's Play loads it.
-    GameManagerTest Arena(bool waves = true, Action<DataScript> before = null)
-    {
-        Game.Start(prefs);
-        Host.Step();
-        before?.Invoke(DataScript.Instance);
-        Host.LoadScene(1);
-        Host.Step();
-        if (!waves)
-        {
-            Spawner.instance.enabled = false; // no waves: the test spawns what it needs
-            Spawner.instance.StopAllCoroutines();
-        }
-        Host.Run(0.5f); // taps count after AttackScript's 0.4 s
-        Host.LogLines.Clear();
-        return GameManagerTest.instance;
-    }
-
-    static float PlayerX => ArenaScene.Player.transform.position.x;
-    static int HP => (int)HealthBarScript.instance.current_Health;
     static GameState State => GameManager.Instance().gameState;
     static bool BannerShown => ((BannerView)typeof(AdmobManager).GetField("bannerView",
         BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AdmobManager.Instance)).IsShown;
-
-    // Exceptions the engine stand-in caught in the game's scripts since the arena was loaded.
-    static void NoExceptions() => Assert.DoesNotContain(Host.LogLines, l => l.StartsWith("Exception"));
-
-    static bool RunUntil(Func<bool> done, float seconds)
-    {
-        for (int i = 0; i < seconds * 60 && !done(); i++) Host.Step();
-        return done();
-    }
-
-    static void Tap(float towardX)
-    {
-        Host.Tap(towardX > PlayerX ? 960 : 320, 400);
-        Host.Step();
-    }
-
-    // Spawner.GenEnemy indexes level.enemies[type - 1] after spawning, and LevelInfo lists only types
-    // 1 (and 2 in level 2): for any other type it throws once the enemy is out (reported).
-    static GameObject Spawn(int type)
-    {
-        var before = new HashSet<GameObject>(Host.All);
-        try { Spawner.instance.GenEnemy(type); }
-        catch (IndexOutOfRangeException) { }
-        return Host.All.First(o => !before.Contains(o) && o.tag == "Enemy");
-    }
 
     // Waits for the enemy to come near, then taps toward it until it dies.
     static void Kill(GameObject enemy)
     {
         EnemyHealth health = enemy.GetComponent<EnemyHealth>();
-        Assert.True(RunUntil(() => Math.Abs(enemy.transform.position.x - PlayerX) < 3.5f, 5));
+        WalkUp(enemy, 3.5f);
         for (int i = 0; i < 5 && !health.isDie; i++)
         {
             RunUntil(() => AttackScript.Instance.canAttack, 2);
@@ -118,7 +63,7 @@ public class PlayTests : IDisposable
         GameManagerTest run = Arena(waves: false);
         GameObject enemy = Spawn(1);
         float side = Math.Sign(enemy.transform.position.x - PlayerX);
-        Assert.True(RunUntil(() => Math.Abs(enemy.transform.position.x - PlayerX) < 3.5f, 5));
+        WalkUp(enemy, 3.5f);
         Attack(side, keys);
         Assert.True(RunUntil(() => enemy.GetComponent<EnemyHealth>().isDie, 1));
         Assert.Equal("1", run.scoreLabel.GetComponent<Text>().text);
@@ -154,7 +99,7 @@ public class PlayTests : IDisposable
     [Fact]
     public void Waves_EnemiesSpawnBesideThePlayer_FacingHim_WalkUp_AndHitHim()
     {
-        Arena();
+        Arena(waves: true);
         Assert.True(RunUntil(() => Host.All.Any(o => o.tag == "Enemy"), 1));
         GameObject enemy = Host.All.First(o => o.tag == "Enemy");
         float side = enemy.transform.position.x - PlayerX;
@@ -167,9 +112,22 @@ public class PlayTests : IDisposable
     }
 
     [Fact]
-    public void Waves_LevelOneCleared_LevelTwoSendsTheTougherEnemy_KnockedBackBeforeItDies()
+    public void Waves_AnEnemyFromTheLeft_TurnsTowardThePlayer_AndWalksUp()
     {
         Arena();
+        GameObject enemy = Spawn();
+        while (enemy.transform.position.x > PlayerX) { UnityEngine.Object.Destroy(enemy); Host.Step(); enemy = Spawn(); }
+        float start = enemy.transform.position.x;
+        Assert.Equal(Vector2.right.x, enemy.GetComponent<EnemyDetectorCollision>().rayDirection.x);
+        WalkUp(enemy, 2);
+        Assert.True(enemy.transform.position.x > start + 3);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Waves_LevelOneCleared_LevelTwoSendsTheTougherEnemy_KnockedBackBeforeItDies()
+    {
+        Arena(waves: true);
         for (int i = 0; i < 60 * 60 && Spawner.instance.currentLevel == 1; i++)
         {
             GameObject near = Host.All.Where(o => o.tag == "Enemy" && Math.Abs(o.transform.position.x - PlayerX) < 2.4f)

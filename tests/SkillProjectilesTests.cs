@@ -2,39 +2,20 @@
 // the player clicks the skill button toward it, the clip events run the skill's own script and the
 // object it shows or throws kills the enemy; then control and the cooldowns come back.
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
-public class SkillProjectilesTests : IDisposable
+public class SkillProjectilesTests : ArenaTest
 {
-    readonly string prefs = Path.Combine(Path.GetTempPath(), "kits-" + Guid.NewGuid().ToString("N") + ".prefs");
-
-    public void Dispose()
-    {
-        Host.Reset();
-        File.Delete(prefs);
-    }
-
     GameObject enemy;
     EnemyHealth Enemy => enemy.GetComponent<EnemyHealth>();
-    static float PlayerX => ArenaScene.Player.transform.position.x;
     string Side => enemy.transform.position.x > PlayerX ? "Right" : "Left";
-    static int Score => int.Parse(GameManagerTest.instance.scoreLabel.GetComponent<Text>().text);
 
     // The character's arena with no waves; one enemy spawned beside the player walks up to him.
     void Arena(int character, int side = 1, Action first = null)
     {
-        Game.Start(prefs);
-        Host.Step();
-        Host.LoadScene(character + 1);
-        Host.Step();
-        Spawner.instance.enabled = false;
-        Spawner.instance.StopAllCoroutines();
-        Host.Run(0.5f);
-        Host.LogLines.Clear(); // the menu's own faults are the menu tests' business
+        base.Arena(character);
         first?.Invoke();
         enemy = SpawnNear(side);
     }
@@ -45,22 +26,20 @@ public class SkillProjectilesTests : IDisposable
         GameObject e = null;
         for (int i = 0; i < 20 && e == null; i++)
         {
-            var before = Host.All.ToList();
-            Spawner.instance.GenEnemy(1);
-            e = Host.All.First(o => !before.Contains(o) && o.tag == "Enemy");
+            e = Spawn();
             if (Math.Sign(e.transform.position.x - PlayerX) != side) { UnityEngine.Object.Destroy(e); Host.Step(); e = null; }
         }
-        Assert.True(RunUntil(() => Math.Abs(e.transform.position.x - PlayerX) < 2.2f, 5));
-        return e;
-    }
-
-    static bool RunUntil(Func<bool> done, float seconds)
-    {
-        for (int i = 0; i < seconds * 60 && !done(); i++) Host.Step();
-        return done();
+        return WalkUp(e, 2.2f);
     }
 
     static GameObject Live(string name) => Host.All.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+
+    // The named object, once it is live (within that many seconds).
+    static GameObject Appears(string name, float seconds)
+    {
+        Assert.True(RunUntil(() => Live(name) != null, seconds));
+        return Live(name);
+    }
 
     // The enemy died by the skill, the run counted it, the player has control back and no script threw.
     void AssertKilledAndControlBack(string buttonPair = "ButtonSkill1")
@@ -75,7 +54,7 @@ public class SkillProjectilesTests : IDisposable
         Assert.True(left.isActive);
         Assert.False(left.CanUseSkill());
         Assert.True(RunUntil(left.CanUseSkill, 3.5f));
-        Assert.DoesNotContain(Host.LogLines, l => l.StartsWith("Exception"));
+        NoExceptions();
     }
 
     [Fact]
@@ -84,7 +63,7 @@ public class SkillProjectilesTests : IDisposable
         Arena(19, -1);
         Assert.True(Host.Click("ButtonSkill1" + Side));
         Assert.False(AttackScript.Instance.canAttack);
-        Assert.True(RunUntil(() => Live("FireBall") != null, 0.5f));
+        Appears("FireBall", 0.5f);
         Assert.Contains(SoundManager.Instance.fire, Host.PlayedClips);
         Assert.True(RunUntil(() => Enemy.isDie, 0.5f));
         Assert.True(RunUntil(() => Live("FireBall") == null, 1.5f));
@@ -114,8 +93,7 @@ public class SkillProjectilesTests : IDisposable
     {
         Arena(30, -1);
         Host.Click("ButtonSkill1" + Side);
-        Assert.True(RunUntil(() => Live("AmaterasuFire") != null, 0.6f));
-        GameObject fire = Live("AmaterasuFire");
+        GameObject fire = Appears("AmaterasuFire", 0.6f);
         Assert.Equal(Math.Sign(enemy.transform.position.x - PlayerX), Math.Sign(fire.transform.position.x - PlayerX));
         Assert.True(RunUntil(() => Enemy.isDie, 0.2f));
         Host.Run(1);
@@ -130,8 +108,7 @@ public class SkillProjectilesTests : IDisposable
         Arena(22);
         float side = Math.Sign(enemy.transform.position.x - PlayerX);
         Host.Click("ButtonSkill1" + Side);
-        Assert.True(RunUntil(() => Live("WaterDragon(Clone)") != null, 0.6f));
-        GameObject dragon = Live("WaterDragon(Clone)");
+        GameObject dragon = Appears("WaterDragon(Clone)", 0.6f);
         Assert.Equal(side > 0 ? "right" : "left", dragon.GetComponent<ItemScript>().direction);
         float x = dragon.transform.position.x;
         Assert.True(RunUntil(() => Enemy.isDie, 0.5f));
@@ -150,8 +127,7 @@ public class SkillProjectilesTests : IDisposable
         Assert.Equal(0.2f, Time.timeScale, 3);
         Assert.False(AttackScript.Instance.canAttack);
         Assert.True(RunUntil(() => Time.timeScale == 1, 1));
-        Assert.True(RunUntil(() => Live("SwordDragon(Clone)") != null, 0.5f));
-        GameObject dragon = Live("SwordDragon(Clone)");
+        GameObject dragon = Appears("SwordDragon(Clone)", 0.5f);
         Assert.True(RunUntil(() => Enemy.isDie, 0.5f));
         Assert.True(RunUntil(() => !dragon.activeSelf, 1.5f));
         AssertKilledAndControlBack();
@@ -163,8 +139,7 @@ public class SkillProjectilesTests : IDisposable
         Arena(15);
         Host.Click("ButtonSkill1" + Side);
         Assert.True(RunUntil(() => Health.Instance.isDie, 0.3f)); // enemies cannot target him during the seal
-        Assert.True(RunUntil(() => Live("BeastBomb(Clone)") != null, 0.6f));
-        BombBeastObject bomb = Live("BeastBomb(Clone)").GetComponent<BombBeastObject>();
+        BombBeastObject bomb = Appears("BeastBomb(Clone)", 0.6f).GetComponent<BombBeastObject>();
         Assert.False(Health.Instance.isDie);
         Assert.Equal(0, bomb.moveSpeed);
         Assert.True(RunUntil(() => bomb.moveSpeed > 0, 0.4f));
@@ -178,8 +153,7 @@ public class SkillProjectilesTests : IDisposable
     {
         Arena(33);
         Host.Click("ButtonSkill1" + Side);
-        Assert.True(RunUntil(() => Live("Meteor(Clone)") != null, 0.6f));
-        GameObject meteor = Live("Meteor(Clone)");
+        GameObject meteor = Appears("Meteor(Clone)", 0.6f);
         Assert.True(meteor.transform.position.y > 3);
         Assert.True(RunUntil(() => Enemy.isDie, 1));
         Assert.True(RunUntil(() => !meteor.activeSelf, 1.5f));
@@ -192,8 +166,7 @@ public class SkillProjectilesTests : IDisposable
     {
         Arena(32);
         Host.Click("ButtonSkill1" + Side);
-        Assert.True(RunUntil(() => Live("Rasenshuriken(Clone)") != null, 0.5f));
-        ExplosionSkillObject shuriken = Live("Rasenshuriken(Clone)").GetComponent<ExplosionSkillObject>();
+        ExplosionSkillObject shuriken = Appears("Rasenshuriken(Clone)", 0.5f).GetComponent<ExplosionSkillObject>();
         Assert.True(RunUntil(() => Enemy.isDie, 1));
         Assert.True(shuriken.hasExplosion);
         Assert.True(RunUntil(() => shuriken == null, 1));
@@ -201,8 +174,7 @@ public class SkillProjectilesTests : IDisposable
 
         enemy = SpawnNear(-1);
         Host.Click("ButtonSkill2" + Side);
-        Assert.True(RunUntil(() => Live("GreatRasengan(Clone)") != null, 0.5f));
-        GameObject rasengan = Live("GreatRasengan(Clone)");
+        GameObject rasengan = Appears("GreatRasengan(Clone)", 0.5f);
         Assert.Equal(Side.ToLower(), rasengan.GetComponent<ItemScript>().direction);
         Assert.True(RunUntil(() => Enemy.isDie, 1));
         Assert.True(rasengan.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Explosion"));
@@ -219,8 +191,7 @@ public class SkillProjectilesTests : IDisposable
         Host.Click("ButtonSkill1" + Side);
         Assert.True(RunUntil(() => Time.timeScale < 1, 0.2f));
         Assert.Equal(0.3f, Time.timeScale, 3);
-        Assert.True(RunUntil(() => Live("SandWave(Clone)") != null, 1));
-        GameObject wave = Live("SandWave(Clone)");
+        GameObject wave = Appears("SandWave(Clone)", 1);
         Assert.True(RunUntil(() => Time.timeScale == 1, 1));
         Assert.True(RunUntil(() => Enemy.isDie, 1));
         Assert.True(RunUntil(() => wave == null, 2));
@@ -233,8 +204,7 @@ public class SkillProjectilesTests : IDisposable
         Arena(5);
         float side = Math.Sign(enemy.transform.position.x - PlayerX);
         Host.Click("ButtonSkill1" + Side);
-        Assert.True(RunUntil(() => Live("WindBlast") != null, 0.5f));
-        GameObject wind = Live("WindBlast");
+        GameObject wind = Appears("WindBlast", 0.5f);
         float x = wind.transform.position.x;
         Host.Run(0.3f);
         Assert.InRange((wind.transform.position.x - x) * side, 2.1f, 2.5f); // 1 by Jump, 4 a second
@@ -248,10 +218,9 @@ public class SkillProjectilesTests : IDisposable
     {
         Arena(6);
         Host.Click("ButtonSkill1" + Side);
-        Assert.True(RunUntil(() => Live("PuppetSmoke(Clone)") != null, 0.5f));
-        GameObject smoke = Live("PuppetSmoke(Clone)");
+        GameObject smoke = Appears("PuppetSmoke(Clone)", 0.5f);
         Assert.Equal(Side.ToLower(), smoke.GetComponent<Smoke>().direction);
-        Assert.True(RunUntil(() => Live("Karasu") != null, 0.5f));
+        Appears("Karasu", 0.5f);
         Assert.False(Enemy.isDie); // the smoke itself is harmless (isActive off)
         Assert.Equal(Side.ToLower(), Live("Karasu").GetComponent<WaterDragon>().direction);
         Assert.True(RunUntil(() => Enemy.isDie, 0.8f));
@@ -268,8 +237,7 @@ public class SkillProjectilesTests : IDisposable
             Assert.Contains(SoundManager.Instance.kunaiDrop, Host.PlayedClips);
         });
         Host.Click("ButtonSkill2" + Side);
-        Assert.True(RunUntil(() => Live("ShadowKunai(Clone)") != null, 0.5f));
-        ShadowKunai kunai = Live("ShadowKunai(Clone)").GetComponent<ShadowKunai>();
+        ShadowKunai kunai = Appears("ShadowKunai(Clone)", 0.5f).GetComponent<ShadowKunai>();
         Assert.True(RunUntil(() => Enemy.isDie, 0.5f));
         Assert.False(kunai.isOnGround);
         Assert.True(RunUntil(() => kunai.isOnGround, 1));

@@ -1,59 +1,18 @@
 // P7, ray, dash, buff and guard kits (example/KitsRays.cs): each character's skill through the HUD
 // buttons, the player's clip events and the game's own scripts, in the arena of that character.
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
-public class SkillRaysTests : IDisposable
+public class SkillRaysTests : ArenaTest
 {
-    readonly string prefs = Path.Combine(Path.GetTempPath(), "rays-" + Guid.NewGuid().ToString("N") + ".prefs");
-
-    public void Dispose()
-    {
-        Host.Reset();
-        File.Delete(prefs);
-    }
-
     static GameObject Player => ArenaScene.Player;
-    static float PlayerX => Player.transform.position.x;
-    static int HP => (int)HealthBarScript.instance.current_Health;
-    static int Score => int.Parse(GameManagerTest.instance.scoreLabel.GetComponent<Text>().text);
     static bool In(Animator a, string state) => a.GetCurrentAnimatorStateInfo(0).IsName(state);
     static bool Playing(string state) => In(ArenaScene.PlayerAnimator, state);
     static bool ControlBack => AttackScript.Instance.canAttack && !ControllerUseSkill.Instance.IsUsingOneSkill();
 
-    // The menu, then the arena of the character (scene id + 1) with no waves: the test spawns.
-    void Arena(int character)
-    {
-        Game.Start(prefs);
-        Host.Step();
-        Host.LoadScene(character + 1);
-        Host.Step();
-        Spawner.instance.enabled = false;
-        Spawner.instance.StopAllCoroutines();
-        Host.Run(0.5f);
-        Host.LogLines.Clear();
-    }
-
-    static bool RunUntil(Func<bool> done, float seconds)
-    {
-        for (int i = 0; i < seconds * 60 && !done(); i++) Host.Step();
-        return done();
-    }
-
     // A type-1 enemy spawned beside the player, facing him, let come within reach.
-    static EnemyHealth Enemy(float reach)
-    {
-        var before = new HashSet<GameObject>(Host.All);
-        Spawner.instance.GenEnemy(1);
-        GameObject e = Host.All.First(o => !before.Contains(o) && o.tag == "Enemy");
-        Assert.True(RunUntil(() => Math.Abs(e.transform.position.x - PlayerX) < reach, 5));
-        return e.GetComponent<EnemyHealth>();
-    }
+    static EnemyHealth Enemy(float reach) => WalkUp(Spawn(), reach).GetComponent<EnemyHealth>();
 
     // The left or right button of a skill, toward the enemy.
     static void Use(string skill, EnemyHealth toward)
@@ -67,9 +26,6 @@ public class SkillRaysTests : IDisposable
         Assert.True(Host.Click(button));
         Host.Step();
     }
-
-    // Exceptions (null references among them) and errors such as a clip event with no receiver.
-    static void NoErrors() => Assert.DoesNotContain(Host.LogLines, l => l.StartsWith("Exception") || l.StartsWith("Error"));
 
     [Fact]
     public void Naruto_KyubiRay_KillsTheEnemyAhead_AndGivesControlBack()
@@ -132,8 +88,7 @@ public class SkillRaysTests : IDisposable
 
         EnemyHealth enemy = Enemy(4);
         float x = PlayerX;
-        Host.Tap(enemy.transform.position.x > PlayerX ? 960 : 320, 400);
-        Host.Step();
+        Tap(enemy.transform.position.x);
         Assert.True(Playing("FastMove"));
         Assert.True(RunUntil(() => enemy.isDie, 0.5f));
         Assert.True(Math.Abs(PlayerX - x) > 1.5f);

@@ -2,52 +2,25 @@
 // type-1 enemy from the spawner walked within reach, the skill started from its HUD button, and
 // the skill's own scripts and clip events (engine stand-in) kill it and give control back.
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class SkillSummonsTests : IDisposable
+public class SkillSummonsTests : ArenaTest
 {
-    readonly string prefs = Path.Combine(Path.GetTempPath(), "summons-" + Guid.NewGuid().ToString("N") + ".prefs");
-
-    public void Dispose()
-    {
-        Host.Reset();
-        File.Delete(prefs);
-    }
-
     // The arena of that character with the waves off, and one enemy walked within 2.5 of the player.
     EnemyHealth Arena(int character)
     {
-        Game.Start(prefs);
-        Host.Step();
-        Host.LoadScene(character + 1);
-        Host.Step();
-        Spawner.instance.enabled = false;
-        Spawner.instance.StopAllCoroutines();
-        Host.Run(0.5f);
-        Host.LogLines.Clear();
-        var before = new HashSet<GameObject>(Host.All);
-        Spawner.instance.GenEnemy(1);
-        EnemyHealth enemy = Host.All.First(o => !before.Contains(o) && o.tag == "Enemy").GetComponent<EnemyHealth>();
-        Assert.True(RunUntil(() => Math.Abs(enemy.transform.position.x - ArenaScene.Player.transform.position.x) < 2.5f, 5));
-        return enemy;
-    }
-
-    static bool RunUntil(Func<bool> done, float seconds)
-    {
-        for (int i = 0; i < seconds * 60 && !done(); i++) Host.Step();
-        return done();
+        base.Arena(character);
+        return WalkUp(Spawn(), 2.5f).GetComponent<EnemyHealth>();
     }
 
     // "Skill1"/"Skill2" click the button on the enemy's side; "Skill2Side" the two-side button.
     static SkillButton Use(string skill, EnemyHealth toward)
     {
         string name = "Button" + skill + (skill == "Skill2Side" ? "" :
-            toward.transform.position.x > ArenaScene.Player.transform.position.x ? "Right" : "Left");
+            toward.transform.position.x > PlayerX ? "Right" : "Left");
         Assert.True(Host.Click(name));
         Host.Step();
         return Host.Find(name).GetComponent<SkillButton>();
@@ -118,7 +91,7 @@ public class SkillSummonsTests : IDisposable
         Host.Run(0.5f);
         GameObject slug = Host.Find("Katsuyu");
         Assert.Equal(-1f, slug.transform.position.y);
-        Assert.Equal(ArenaScene.Player.transform.position.x, slug.transform.position.x);
+        Assert.Equal(PlayerX, slug.transform.position.x);
         Assert.True(RunUntil(() => Shown("Acid"), 0.5f));
         Host.Run(1.5f);
         Assert.False(Shown("Katsuyu") || Shown("Acid"));
@@ -133,9 +106,10 @@ public class SkillSummonsTests : IDisposable
         Host.Run(0.6f);
         SkillButton button = Host.Find("ButtonSumonSkill").GetComponent<SkillButton>();
         Assert.False(button.isActive || AttackScript.Instance.canAttack || ThrowScript.Instance.canThrow);
-        Assert.Equal(4, Enumerable.Range(0, 4).Count(i => Shown("Fire" + i)));
+        int Fires() => Enumerable.Range(0, 4).Count(i => Shown("Fire" + i));
+        Assert.Equal(4, Fires());
         Host.Run(1.2f);
-        Assert.Equal(0, Enumerable.Range(0, 4).Count(i => Shown("Fire" + i)));
+        Assert.Equal(0, Fires());
         AssertKilledAndBack(enemy, button);
     }
 
@@ -209,7 +183,7 @@ public class SkillSummonsTests : IDisposable
         SkillButton button = Use("Skill2Side", enemy);
         Host.Run(0.5f);
         Assert.True(Shown("SnakeLeft") && Shown("SnakeRight") && Shown("SnakeRightDust"));
-        Assert.Equal(ArenaScene.Player.transform.position.x - 2, Host.Find("SnakeLeft").transform.position.x, 3);
+        Assert.Equal(PlayerX - 2, Host.Find("SnakeLeft").transform.position.x, 3);
         Host.Run(1.2f);
         Assert.False(Shown("SnakeLeft") || Shown("SnakeRight"));
         AssertKilledAndBack(enemy, button);
