@@ -67,7 +67,8 @@ public static class Game
                 Host.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
                 return true;
             case "key":
-                Host.Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+                if (Enum.TryParse(words[1], true, out KeyCode key)) Host.Key(key);
+                else Console.WriteLine("(no such key: " + words[1] + ")");
                 Host.Step();
                 return true;
             case "tap":

@@ -1,6 +1,6 @@
 // Stand-in for the mobile ads SDK (GoogleMobileAds.Api), NOT the real SDK: written for this project
 // from its one caller (src/AdmobManager.cs). No network, no ads: a banner, an interstitial and the
-// rewarded video load at once when asked and raise their loaded event; a banner remembers whether it
+// rewarded video load at once when asked (the banner raises its loaded event); a banner remembers whether it
 // is shown; an interstitial's Show counts, closes at once and must be loaded again; the rewarded
 // video's Show, when loaded, raises started, rewarded and closed, and must be loaded again.
 using System;
@@ -25,11 +25,7 @@ namespace GoogleMobileAds.Api
 
     public enum AdPosition { Bottom }
 
-    public class Reward : EventArgs
-    {
-        public string Type { get; set; }
-        public double Amount { get; set; }
-    }
+    public class Reward : EventArgs { }
 
     public class BannerView
     {
@@ -85,7 +81,6 @@ namespace GoogleMobileAds.Api
         /// <summary>Drops the shared instance (and its handlers), so the next Instance is fresh. For tests.</summary>
         public static void Reset() { instance = null; }
 
-        public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<EventArgs> OnAdStarted;
         public event EventHandler<Reward> OnAdRewarded;
         public event EventHandler<EventArgs> OnAdClosed;
@@ -97,7 +92,6 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request, string adUnitId)
         {
             loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
 
         public bool IsLoaded() { return loaded; }
@@ -107,7 +101,7 @@ namespace GoogleMobileAds.Api
             if (!loaded) return;
             loaded = false;
             OnAdStarted?.Invoke(this, EventArgs.Empty);
-            OnAdRewarded?.Invoke(this, new Reward { Type = "coins", Amount = 1 });
+            OnAdRewarded?.Invoke(this, new Reward());
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
     }

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
+    public enum AnimatorUpdateMode { Normal, UnscaledTime }
 
     // An animation event: when `state` has played `time` seconds, `method` is sent to the object.
     public class ClipEvent
@@ -19,8 +19,7 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         readonly string state;
-        internal AnimatorStateInfo(string state, float time) { this.state = state; this.time = time; }
-        public float time { get; }
+        internal AnimatorStateInfo(string state) { this.state = state; }
         public bool IsName(string name) => state == name;
     }
 
@@ -48,9 +47,8 @@ namespace UnityEngine
             fired.Clear();
             plays++;
         }
-        public void Play(string stateName, int layer, float normalizedTime = 0) => Play(stateName);
 
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(current, stateTime);
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(current);
 
         bool enabledBefore;
 
@@ -87,7 +85,6 @@ namespace UnityEngine
     {
         internal bool seen; // was inside the camera view at the last check
         public bool enabled { get; set; } = true;
-        public bool isVisible => seen;
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
         internal override void AfterClone() => seen = false;
     }
@@ -96,7 +93,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
         public override Bounds bounds
         {
             get
@@ -119,29 +115,16 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1;
-        public bool loop, mute;
+        public bool loop;
         public bool playOnAwake = true;
-        bool playing;
-        float startedAt, playLength;
-
-        public bool isPlaying => playing && isActiveAndEnabled && (loop || Time.unscaledTime < startedAt + playLength);
 
         public void Play()
         {
             if (clip == null || !isActiveAndEnabled) return;
             Host.PlayedClips.Add(clip);
-            playing = true;
-            startedAt = Time.unscaledTime;
-            playLength = clip.length;
         }
-        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1)
-        {
-            if (oneShot != null && isActiveAndEnabled) Host.PlayedClips.Add(oneShot);
-        }
-        public void Stop() => playing = false;
 
         internal override void OnEnabled() { if (playOnAwake) Play(); }
-        internal override void AfterClone() => playing = false;
     }
 
     public class Camera : Behaviour

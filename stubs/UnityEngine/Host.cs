@@ -19,8 +19,6 @@ namespace UnityEngine
         public static bool HasQuit;
         public static bool Echo;
         public static string PrefsPath { get; set; } = NewPrefsPath();
-        public static int ScreenWidth { get => Screen.width; set => Screen.width = value; }
-        public static int ScreenHeight { get => Screen.height; set => Screen.height = value; }
         public static int Scene => Engine.scene;
         public static IEnumerable<GameObject> All => Engine.objects.Where(o => o.Live).ToList();
 
@@ -45,7 +43,6 @@ namespace UnityEngine
 
         public static void RegisterScene(int buildIndex, Action builder) => Engine.scenes[buildIndex] = builder;
         public static void LoadScene(int buildIndex) => Engine.RequestLoad(buildIndex);
-        public static void Build(Action make) => Engine.Build(make, false);
         public static void Seed(int seed) => Random.rng = new System.Random(seed);
 
         public static void Step(float dt = 1f / 60f) => Engine.Step(dt);

@@ -20,7 +20,6 @@ namespace UnityEngine
         internal static bool Dead(Object o) => ReferenceEquals(o, null) || o.destroyed;
         public static bool operator ==(Object a, Object b) => Dead(a) ? Dead(b) : !Dead(b) && ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !Dead(o);
         public override bool Equals(object o) => ReferenceEquals(this, o) || (o == null && destroyed);
         public override int GetHashCode() => id;
         public override string ToString() => name;
@@ -44,7 +43,6 @@ namespace UnityEngine
         internal bool keep, prefab, sceneOwned, active = true;
 
         public GameObject(string name) : this(name, false) { }
-        public GameObject() : this("New Game Object", false) { }
         internal GameObject(string name, bool prefab)
         {
             this.name = name;
@@ -56,7 +54,6 @@ namespace UnityEngine
         }
 
         public Transform transform => tr;
-        public GameObject gameObject => this;
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
         public bool activeSelf => active;
@@ -97,7 +94,6 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag) =>
             Engine.objects.FirstOrDefault(o => o.tag == tag && o.Live && o.activeInHierarchy);
-        public static GameObject Find(string name) => Host.Find(name);
     }
 
     public class Component : Object
@@ -107,14 +103,13 @@ namespace UnityEngine
 
         public GameObject gameObject => go;
         public Transform transform => go.tr;
-        public string tag { get => go.tag; set => go.tag = value; }
+        public string tag => go.tag;
         public override string name { get => go.name; set => go.name = value; }
 
         public T GetComponent<T>() => go.GetComponent<T>();
         public T[] GetComponents<T>() => go.GetComponents<T>();
         public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
         public void SendMessage(string methodName) => go.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
 
         // Hooks for engine components.
         internal virtual void OnAwake() { }
@@ -147,7 +142,6 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) => Engine.StartByName(this, methodName, null, false);
         public Coroutine StartCoroutine(string methodName, object value) => Engine.StartByName(this, methodName, value, true);
         public void StopCoroutine(string methodName) => Engine.StopRoutines(this, methodName);
-        public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.done = true; }
         public void StopAllCoroutines() => Engine.StopRoutines(this, null);
     }
 
@@ -174,17 +168,12 @@ namespace UnityEngine
             get => parentT == null ? lr : parentT.rotation * lr;
             set => lr = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value;
         }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
 
         static Vector3 Div(Vector3 a, Vector3 s) =>
             new Vector3(s.x == 0 ? 0 : a.x / s.x, s.y == 0 ? 0 : a.y / s.y, s.z == 0 ? 0 : a.z / s.z);
 
-        public Transform parent { get => parentT; set => SetParent(value, true); }
         public Transform root => parentT == null ? this : parentT.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         public void SetParent(Transform p, bool worldPositionStays = true)

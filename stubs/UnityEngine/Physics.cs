@@ -32,9 +32,8 @@ namespace UnityEngine
     // Keeps what it is given; no integration.
     public class Rigidbody2D : Component
     {
-        public Vector2 velocity, force;
+        public Vector2 force;
         public bool isKinematic;
-        public float gravityScale = 1, mass = 1;
         public void AddForce(Vector2 f) => force += f;
     }
 
@@ -43,17 +42,12 @@ namespace UnityEngine
         internal Collision2D(Collider2D other) { collider = other; }
         public Collider2D collider { get; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
-        public Rigidbody2D rigidbody => collider.GetComponent<Rigidbody2D>();
     }
 
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Vector2 point { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform => collider?.transform;
-        public static implicit operator bool(RaycastHit2D h) => h.collider != null;
     }
 
     public static class Physics2D
@@ -67,7 +61,7 @@ namespace UnityEngine
             {
                 if (c.gameObject.layer == 2) continue; // Ignore Raycast
                 if (Segment(origin, d, distance, c.bounds, out float t))
-                    hits.Add(new RaycastHit2D { collider = c, point = origin + d * t, distance = t });
+                    hits.Add(new RaycastHit2D { collider = c, distance = t });
             }
             return hits.OrderBy(h => h.distance).ToArray();
         }

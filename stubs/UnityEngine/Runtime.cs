@@ -17,19 +17,15 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static int frameCount => Engine.frame;
         public static float timeScale { get => scale; set => scale = Math.Max(0, value); }
 
         internal static void Advance(float dt)
         {
             unscaledDeltaTime = dt;
-            unscaledTime += dt;
             deltaTime = dt * scale;
             time += deltaTime;
         }
-        internal static void Reset() { scale = 1; deltaTime = time = unscaledDeltaTime = unscaledTime = 0; }
+        internal static void Reset() { scale = 1; deltaTime = time = unscaledDeltaTime = 0; }
     }
 
     // Input the host queued, seen only during the frame it is delivered in.
@@ -42,7 +38,6 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; private set; }
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKey(KeyCode key) => down.Contains(key);
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
 
         internal static void Deliver()
@@ -61,19 +56,16 @@ namespace UnityEngine
         public static int height { get; set; } = 720;
     }
 
-    // Ints, floats and strings; Save writes Host.PrefsPath, Host.Reset/Restart reads it.
+    // Ints and strings; Save writes Host.PrefsPath, Host.Reset/Restart reads it.
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> values = new();
 
         public static bool HasKey(string key) => values.ContainsKey(key);
         public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0) => values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
         public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static void SetInt(string key, int value) => values[key] = value;
-        public static void SetFloat(string key, float value) => values[key] = value;
         public static void SetString(string key, string value) => values[key] = value ?? "";
-        public static void DeleteKey(string key) => values.Remove(key);
         public static void DeleteAll() => values.Clear();
 
         public static void Save()
@@ -83,7 +75,6 @@ namespace UnityEngine
                 var (t, v) = kv.Value switch
                 {
                     int i => ("i", i.ToString(CultureInfo.InvariantCulture)),
-                    float f => ("f", f.ToString("R", CultureInfo.InvariantCulture)),
                     _ => ("s", (string)kv.Value),
                 };
                 return t + " " + Escape(kv.Key) + "=" + Escape(v);
@@ -103,7 +94,6 @@ namespace UnityEngine
                 switch (line[0])
                 {
                     case 'i': values[key] = int.Parse(v, CultureInfo.InvariantCulture); break;
-                    case 'f': values[key] = float.Parse(v, CultureInfo.InvariantCulture); break;
                     default: values[key] = v; break;
                 }
             }
@@ -143,11 +133,8 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Write(message?.ToString() ?? "Null", false);
-        public static void LogWarning(object message) => Write("Warning: " + message, false);
         public static void LogError(object message) => Write("Error: " + message, true);
-        public static void LogException(Exception exception) => Engine.LogException(exception);
         public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0) { }
 
         static void Write(string line, bool error)
         {
@@ -156,16 +143,14 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
     // Returned by StartCoroutine; can be yielded to wait for it.
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator body;
@@ -178,7 +163,7 @@ namespace UnityEngine
         internal Coroutine() { }
     }
 
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         internal int sceneIndex;
         public bool isDone { get; internal set; }

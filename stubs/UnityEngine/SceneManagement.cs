@@ -2,16 +2,10 @@
 // scene loading by build index, through the builders registered with Host.RegisterScene.
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public int buildIndex { get; internal set; }
-    }
-
     public static class SceneManager
     {
         public static void LoadScene(int sceneBuildIndex) => Engine.RequestLoad(sceneBuildIndex);
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => Engine.RequestLoadAsync(sceneBuildIndex);
-        public static Scene GetActiveScene() => new Scene { buildIndex = Engine.scene };
     }
 }
 

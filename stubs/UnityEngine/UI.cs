@@ -9,8 +9,6 @@ namespace UnityEngine.Events
     {
         List<Action> calls = new();
         public void AddListener(Action call) => calls.Add(call);
-        public void RemoveListener(Action call) => calls.Remove(call);
-        public void RemoveAllListeners() => calls.Clear();
         public void Invoke() { foreach (var c in calls.ToArray()) c(); }
         internal UnityEvent Copy() => new UnityEvent { calls = new List<Action>(calls) };
     }
@@ -19,8 +17,6 @@ namespace UnityEngine.Events
     {
         List<Action<T0>> calls = new();
         public void AddListener(Action<T0> call) => calls.Add(call);
-        public void RemoveListener(Action<T0> call) => calls.Remove(call);
-        public void RemoveAllListeners() => calls.Clear();
         public void Invoke(T0 arg) { foreach (var c in calls.ToArray()) c(arg); }
         internal UnityEvent<T0> Copy() => new UnityEvent<T0> { calls = new List<Action<T0>>(calls) };
     }
