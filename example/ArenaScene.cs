@@ -4,6 +4,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using static Parts;
 
 public static class ArenaScene
 {
@@ -81,10 +82,10 @@ public static class ArenaScene
             SkillButton<ButtonSkill2Right>(), SkillButton<ButtonSkill2Side>(),
         };
         Btn_HealthItem healthBtn = Host.UI("UseHealthItem", Hud).AddComponent<Btn_HealthItem>();
-        MakeButton("UseHealthItem", healthBtn.gameObject, healthBtn.Use);
+        MakeButton(healthBtn.gameObject, healthBtn.Use);
         Label("HealthButton", healthBtn.transform).gameObject.tag = "HealthButton";
         Btn_ManaItem manaBtn = Host.UI("UseManaItem", Hud).AddComponent<Btn_ManaItem>();
-        MakeButton("UseManaItem", manaBtn.gameObject, manaBtn.Use);
+        MakeButton(manaBtn.gameObject, manaBtn.Use);
         manaBtn.buttons = SkillButtons;
         Label("ManaButton", manaBtn.transform).gameObject.tag = "ManaButton";
         KunaiButton = Host.UI("KunaiButton", Hud).AddComponent<KunaiButton>();
@@ -181,15 +182,7 @@ public static class ArenaScene
         Kits.Equip(p, character);
 
         AttackScript attack = p.GetComponent<AttackScript>();
-        if (attack == null)
-        {
-            attack = p.AddComponent<AttackScript>();
-            attack.minTypeAttack = 1;
-            attack.maxTypeAttack = 3;
-            attack.miss_delayTime = 0.5f;
-            attack.hit_delayTime = 0.2f;
-            attack.attackLength = 1.5f;
-        }
+        if (attack == null) attack = Melee<AttackScript>(p);
         attack.missAnimation = miss;
         if (p.GetComponent<Health>() == null) p.AddComponent<Health>().nameState = "Die";
         if (p.GetComponent<Skill1>() == null)
@@ -299,7 +292,7 @@ public static class ArenaScene
         T skill = go.AddComponent<T>();
         skill.coolTimeMax = 3;
         skill.foreGround = Host.UI("Fill", go.transform).AddComponent<Image>();
-        MakeButton(typeof(T).Name, go, skill.Click);
+        MakeButton(go, skill.Click);
         return go;
     }
 
@@ -322,30 +315,15 @@ public static class ArenaScene
         return effect;
     }
 
-    public static GameObject Make(string name, Transform parent = null)
+    // The player's melee values; kits whose parts need the AttackScript early add it through this.
+    public static T Melee<T>(GameObject p) where T : AttackScript
     {
-        GameObject go = new GameObject(name);
-        if (parent != null) go.transform.SetParent(parent, false);
-        return go;
-    }
-
-    public static Transform Panel(string name, Transform parent, bool active = false)
-    {
-        GameObject go = Host.UI(name, parent);
-        go.SetActive(active);
-        return go.transform;
-    }
-
-    public static Text Label(string name, Transform parent) => Host.UI(name, parent).AddComponent<Text>();
-
-    public static Button MakeButton(string name, Transform parent, Action onClick) =>
-        MakeButton(name, Host.UI(name, parent), onClick);
-
-    public static Button MakeButton(string name, GameObject go, Action onClick)
-    {
-        if (go.GetComponent<Image>() == null) go.AddComponent<Image>();
-        Button button = go.AddComponent<Button>();
-        button.onClick.AddListener(() => onClick());
-        return button;
+        T attack = p.AddComponent<T>();
+        attack.minTypeAttack = 1;
+        attack.maxTypeAttack = 3;
+        attack.miss_delayTime = 0.5f;
+        attack.hit_delayTime = 0.2f;
+        attack.attackLength = 1.5f;
+        return attack;
     }
 }

@@ -108,14 +108,14 @@ public static partial class Kits
                 sk.length = sk.origionLength = 1.5f;
                 sk.delayTime = 1;
                 Thrower(player, kunai, 0.6f, 0.5f);
-                GameObject ground = ArenaScene.Make("Ground");
+                GameObject ground = Parts.Make("Ground");
                 ground.tag = "Ground";
                 ground.transform.position = new Vector3(0, -1.6f, 0);
                 ground.AddComponent<BoxCollider2D>().size = new Vector2(40, 1);
                 MinatoKunaiButton button = Host.UI("MinatoKunaiButton", ArenaScene.Hud).AddComponent<MinatoKunaiButton>();
                 button.foreGround = Host.UI("Fill", button.transform).AddComponent<Image>();
-                ArenaScene.MakeButton("MinatoThrowLeft", button.transform, button.ThrowLeft);
-                ArenaScene.MakeButton("MinatoThrowRight", button.transform, button.ThrowRight);
+                Parts.MakeButton("MinatoThrowLeft", button.transform, button.ThrowLeft);
+                Parts.MakeButton("MinatoThrowRight", button.transform, button.ThrowRight);
                 break;
             }
             case 30: // Itachi (reanimated): Amaterasu burns in front of him (AmaterasuSkill, AmaterasuFire).
@@ -185,7 +185,7 @@ public static partial class Kits
     // (its default state, with up to two events).
     static GameObject Body(string name, float w, float h, bool trigger, bool prefab, string state, float t1, string e1, float t2, string e2)
     {
-        GameObject go = prefab ? Host.Prefab(name) : ArenaScene.Make(name);
+        GameObject go = prefab ? Host.Prefab(name) : Parts.Make(name);
         go.AddComponent<SpriteRenderer>().sprite = Host.Sprite(name, w, h);
         BoxCollider2D box = go.AddComponent<BoxCollider2D>();
         box.size = new Vector2(w, h);
@@ -202,7 +202,7 @@ public static partial class Kits
 
     static Transform Point(Transform parent, string name, float x, float y)
     {
-        Transform t = ArenaScene.Make(name, parent).transform;
+        Transform t = Parts.Make(name, parent).transform;
         t.localPosition = new Vector3(x, y, 0);
         return t;
     }

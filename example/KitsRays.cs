@@ -31,7 +31,7 @@ public static partial class Kits
                 Clip("HoiThien", (0.1f, "StartHoiThien"), (0.9f, "FinishHoiThien"), (1f, "FinishSkillAttack1"));
                 break;
             case 4: // Rock Lee: the open gate's fast state, ended by its counter
-                Melee<RockLeeAttackControl>(p);
+                ArenaScene.Melee<RockLeeAttackControl>(p);
                 Add<RockleeSkill>(p, "OpenGate").counter = Counter("GateCounter", p, "SetNormalSpeed", 5);
                 Clip("OpenGate", (0.3f, "BuffSpeed"), (0.6f, "FinishOpenGate"));
                 break;
@@ -65,7 +65,7 @@ public static partial class Kits
                 MadaraHealth madara = p.AddComponent<MadaraHealth>();
                 madara.nameState = "Die";
                 madara.defPoint = Point("DefPoint", p, 0.6f);
-                GameObject guard = ArenaScene.Make("MadaraAutoDef");
+                GameObject guard = Parts.Make("MadaraAutoDef");
                 Animator guardClips = guard.AddComponent<Animator>();
                 guardClips.defaultState = "Hide";
                 guardClips.On("MadaraDef", 0.5f, "Hide");
@@ -107,14 +107,14 @@ public static partial class Kits
         Clip("Katon", (0.3f, "InitFireBall"), (0.8f, "FinishSkillAttack1"), (0.9f, "ResumeWhenSharingan"));
 
         SharinganSkill eye = Add<SharinganSkill>(p, "Sharingan");
-        eye.sharinganEffect = ArenaScene.Make("SharinganEffect", p.transform);
+        eye.sharinganEffect = Parts.Make("SharinganEffect", p.transform);
         eye.sharinganEffect.SetActive(false);
         Mediator m = itachi ? p.AddComponent<ItachiMediator>() : p.AddComponent<Mediator>();
         m.rate = 2;
         m.fireBall = fire.fireBall;
         m.counter = Counter("SharinganCounter", p, "DisableSharinganEffect", 3);
         foreach (Transform child in p.transform) if (child.name == "Miss") m.miss = child.gameObject;
-        m.attackScript = Melee<AttackScript>(p);
+        m.attackScript = ArenaScene.Melee<AttackScript>(p);
         m.moveScript = p.GetComponent<MoveScript>();
         m.fireSkill = fire;
         m.sharinganSkill = eye;
@@ -140,18 +140,6 @@ public static partial class Kits
         return skill;
     }
 
-    // The arena's melee values, for kits whose parts need the AttackScript before the arena adds it.
-    static T Melee<T>(GameObject p) where T : AttackScript
-    {
-        T attack = p.AddComponent<T>();
-        attack.minTypeAttack = 1;
-        attack.maxTypeAttack = 3;
-        attack.miss_delayTime = 0.5f;
-        attack.hit_delayTime = 0.2f;
-        attack.attackLength = 1.5f;
-        return attack;
-    }
-
     static void Clip(string state, params (float time, string method)[] events)
     {
         foreach (var e in events) ArenaScene.PlayerAnimator.On(state, e.time, e.method);
@@ -159,7 +147,7 @@ public static partial class Kits
 
     static Transform Point(string name, GameObject p, float x)
     {
-        Transform point = ArenaScene.Make(name, p.transform).transform;
+        Transform point = Parts.Make(name, p.transform).transform;
         point.localPosition = new Vector3(x, 0, 0);
         return point;
     }
@@ -167,7 +155,7 @@ public static partial class Kits
     // A hidden skill object with a blank sprite, a trigger box and an Animator with its clip events.
     static GameObject Box(string name, Transform parent, float w, float h, string state, params (float time, string method)[] events)
     {
-        GameObject go = ArenaScene.Make(name, parent);
+        GameObject go = Parts.Make(name, parent);
         go.AddComponent<SpriteRenderer>().sprite = Host.Sprite(name, w, h);
         BoxCollider2D box = go.AddComponent<BoxCollider2D>();
         box.size = new Vector2(w, h);

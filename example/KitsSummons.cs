@@ -16,7 +16,7 @@ public static partial class Kits
             case 11: // Sakura smashes the ground around her.
             {
                 SumonWoodDefend smash = S.Skill<SumonWoodDefend>(player, "SakuraSmash");
-                smash.woodJustsu = S.Hidden(S.Killer(ArenaScene.Make("SakuraCrack"), 5, 1));
+                smash.woodJustsu = S.Hidden(S.Killer(Parts.Make("SakuraCrack"), 5, 1));
                 S.Clip(smash.woodJustsu, "Crack").On("Crack", 0.6f, "HideGroundEffect");
                 a.On("SakuraSmash", 0.3f, "SumonSakuraEffect").On("SakuraSmash", 0.8f, "FinishSkillAttack2Side");
                 break;
@@ -24,10 +24,10 @@ public static partial class Kits
             case 18: // Tsunade summons Katsuyu, whose acid clears both sides.
             {
                 SumonWoodDefend summon = S.Skill<SumonWoodDefend>(player, "Katsuyu");
-                GameObject slug = summon.woodJustsu = ArenaScene.Make("Katsuyu");
+                GameObject slug = summon.woodJustsu = Parts.Make("Katsuyu");
                 slug.AddComponent<SpriteRenderer>().sprite = Host.Sprite("Katsuyu", 2, 1);
                 OcSenScript ocSen = slug.AddComponent<OcSenScript>();
-                ocSen.skillEffect = ocSen.ocSen = S.Hidden(S.Killer(ArenaScene.Make("Acid", slug.transform), 6, 1.5f));
+                ocSen.skillEffect = ocSen.ocSen = S.Hidden(S.Killer(Parts.Make("Acid", slug.transform), 6, 1.5f));
                 ocSen.skillEffect.transform.localPosition = new Vector3(0, 1, 0);
                 S.Clip(slug, "Appear").On("Appear", 0.4f, "ShowSkillEffect").On("Appear", 1.2f, "HideOcSen");
                 S.Hidden(slug);
@@ -38,16 +38,16 @@ public static partial class Kits
             {
                 SumonWoodSkill1 dragon = S.Skill<SumonWoodSkill1>(player, "WoodSkill1");
                 dragon.pointRight = S.Point("WoodPoint1", p, 2, 0);
-                dragon.woodJustsu = S.Hidden(S.Killer(ArenaScene.Make("WoodDragon"), 2, 2));
+                dragon.woodJustsu = S.Hidden(S.Killer(Parts.Make("WoodDragon"), 2, 2));
                 S.Clip(dragon.woodJustsu, "Rise").On("Rise", 0.8f, "Hide");
                 a.On("WoodSkill1", 0.1f, "MakeSkill1Sound").On("WoodSkill1", 0.3f, "InitWood").On("WoodSkill1", 1f, "FinishSkillAttack1");
                 SumonWoodSkill2 spikes = S.Skill<SumonWoodSkill2>(player, "WoodSkill2");
                 spikes.pointRight = S.Point("WoodPoint2", p, 2.5f, 0);
-                spikes.woodJustsu = S.Hidden(S.Killer(ArenaScene.Make("WoodSpikes"), 3, 1));
+                spikes.woodJustsu = S.Hidden(S.Killer(Parts.Make("WoodSpikes"), 3, 1));
                 S.Clip(spikes.woodJustsu, "Rise").On("Rise", 0.8f, "Hide");
                 a.On("WoodSkill2", 0.1f, "MakeHandSealSound2").On("WoodSkill2", 0.3f, "InitWoodTwo").On("WoodSkill2", 1f, "FinishSkillAttack2");
                 HokageDeftSkill defend = S.Skill<HokageDeftSkill>(player, "WoodDefend");
-                GameObject wall = defend.woodJustsu = ArenaScene.Make("WoodWall", p);
+                GameObject wall = defend.woodJustsu = Parts.Make("WoodWall", p);
                 HokageStick stakes = wall.AddComponent<HokageStick>();
                 stakes.sticks = new GameObject[4];
                 stakes.stickOrigionalTransforms = new Transform[4];
@@ -55,7 +55,7 @@ public static partial class Kits
                 {
                     float x = i < 2 ? 0.5f : -0.5f;
                     stakes.stickOrigionalTransforms[i] = S.Point("StakePoint" + i, wall.transform, x, i % 2 - 0.5f, x < 0);
-                    GameObject stake = stakes.sticks[i] = S.Killer(ArenaScene.Make("Stake" + i, wall.transform), 0.8f, 0.3f);
+                    GameObject stake = stakes.sticks[i] = S.Killer(Parts.Make("Stake" + i, wall.transform), 0.8f, 0.3f);
                     stake.transform.localPosition = stakes.stickOrigionalTransforms[i].localPosition;
                     stake.transform.localRotation = stakes.stickOrigionalTransforms[i].localRotation;
                     stake.AddComponent<ItemScript>().moveSpeed = 6;
@@ -74,7 +74,7 @@ public static partial class Kits
                 for (int i = 0; i < 4; i++)
                 {
                     hokage.firesPoint[i] = S.Point("FirePoint" + i, p, (i % 2 == 0 ? 1 : -1) * (1.5f + i / 2), 0);
-                    hokage.fires[i] = S.Hidden(S.Killer(ArenaScene.Make("Fire" + i), 1, 2));
+                    hokage.fires[i] = S.Hidden(S.Killer(Parts.Make("Fire" + i), 1, 2));
                     S.Clip(hokage.fires[i], "Burn").On("Burn", 1f, "Hide");
                 }
                 GameObject go = Host.UI("ButtonSumonSkill", ArenaScene.Hud);
@@ -83,7 +83,7 @@ public static partial class Kits
                 cooldown.skillScript = hokage;
                 cooldown.foreGround = Host.UI("Fill", go.transform).AddComponent<Image>();
                 // UseSumonSkill plays no state: the button's second call plays the summon clip.
-                ArenaScene.MakeButton("ButtonSumonSkill", go, hokage.UseSumonSkill).onClick.AddListener(() => a.Play("HokageSumon"));
+                Parts.MakeButton(go, hokage.UseSumonSkill).onClick.AddListener(() => a.Play("HokageSumon"));
                 a.On("HokageSumon", 0f, "StartSumonSkill").On("HokageSumon", 0.4f, "Sumon")
                     .On("HokageSumon", 1.2f, "FinishSumonSkill").On("HokageSumon", 1.2f, "ActiveSumonSkillButton");
                 break;
@@ -92,7 +92,7 @@ public static partial class Kits
             {
                 GenSkillObjectScript masks = player.AddComponent<GenSkillObjectScript>();
                 masks.skillTransforms = new[] { S.Point("MaskPoint1", p, 1, 0.2f), S.Point("MaskPoint2", p, 1, -0.2f) };
-                masks.skillObjects = new[] { S.Flyer(ArenaScene.Make("FireMask"), 8), S.Flyer(ArenaScene.Make("WindMask"), 8) };
+                masks.skillObjects = new[] { S.Flyer(Parts.Make("FireMask"), 8), S.Flyer(Parts.Make("WindMask"), 8) };
                 foreach (GameObject mask in masks.skillObjects) S.Hidden(mask);
                 S.Skill<Skill1>(player, "KakuzuFire");
                 S.Skill<Skill2>(player, "KakuzuWind");
@@ -103,7 +103,7 @@ public static partial class Kits
             case 34: // The Susanoo strikes ahead and hands control back when it hides.
             {
                 SusanoSkill susano = S.Skill<SusanoSkill>(player, "Susano");
-                GameObject giant = susano.susano = S.Box(ArenaScene.Make("SusanooGiant", p), 4, 3);
+                GameObject giant = susano.susano = S.Box(Parts.Make("SusanooGiant", p), 4, 3);
                 giant.transform.localPosition = new Vector3(1.5f, 0.5f, 0);
                 giant.AddComponent<SusanoScript>();
                 giant.AddComponent<SkillSoundEffectHelper>();
@@ -119,7 +119,7 @@ public static partial class Kits
                 konan.timeSkill = 2.5f;
                 konan.endState = "KonanEnd";
                 konan.scoreTxt = ArenaScene.GameController.GetComponent<GameManagerTest>().scoreLabel;
-                GameObject center = ArenaScene.Make("KonanCenter");
+                GameObject center = Parts.Make("KonanCenter");
                 center.AddComponent<SpriteRenderer>().sprite = Host.Sprite("KonanCenter");
                 KonanCenterObject papers = center.AddComponent<KonanCenterObject>();
                 papers.skillTime = 2;
@@ -146,9 +146,9 @@ public static partial class Kits
                 haku.timeToAppear = 2.5f;
                 haku.nameStateAppear = "HakuAppear";
                 haku.mirrorPosition = S.Point("MirrorPoint", p, 0, 0.5f);
-                haku.mid = S.Hidden(ArenaScene.Make("HakuMid", p));
+                haku.mid = S.Hidden(Parts.Make("HakuMid", p));
                 haku.mid.AddComponent<SpriteRenderer>().sprite = Host.Sprite("HakuMid");
-                GameObject mirror = haku.mirror = ArenaScene.Make("IceMirror");
+                GameObject mirror = haku.mirror = Parts.Make("IceMirror");
                 mirror.AddComponent<SpriteRenderer>().sprite = Host.Sprite("IceMirror", 1, 2);
                 HakuMirror clones = mirror.AddComponent<HakuMirror>();
                 clones.skillTime = 2;
@@ -189,7 +189,7 @@ public static partial class Kits
                 S.Skill<RaseganDef>(player, "RaseganDef");
                 GenSkillObjectScript sphere = player.AddComponent<GenSkillObjectScript>();
                 sphere.skillTransforms = new[] { S.Point("RaseganPoint", p, 0, 0) };
-                sphere.skillObjects = new[] { S.Hidden(S.Killer(ArenaScene.Make("RaseganSphere"), 5, 2)) };
+                sphere.skillObjects = new[] { S.Hidden(S.Killer(Parts.Make("RaseganSphere"), 5, 2)) };
                 S.Clip(sphere.skillObjects[0], "Spin").On("Spin", 0.5f, "Hide");
                 a.On("RaseganDef", 0.1f, "PauseTime").On("RaseganDef", 0.2f, "ShowSkillObject1").On("RaseganDef", 0.2f, "MakeLightingSound")
                     .On("RaseganDef", 0.8f, "ResumeTime").On("RaseganDef", 1f, "FinishSkillAttack2Side");
@@ -224,7 +224,7 @@ static class SummonKit
 
     public static Transform Point(string name, Transform parent, float x, float y, bool facingBack = false)
     {
-        Transform t = ArenaScene.Make(name, parent).transform;
+        Transform t = Parts.Make(name, parent).transform;
         t.localPosition = new Vector3(x, y, 0);
         if (facingBack) t.localRotation = Quaternion.Euler(0, 180, 0);
         return t;
@@ -256,9 +256,9 @@ static class SummonKit
 
     public static GameObject Snake(string name, bool endsSkill)
     {
-        GameObject snake = Killer(ArenaScene.Make(name), 1.5f, 2);
+        GameObject snake = Killer(Parts.Make(name), 1.5f, 2);
         SumonObjectScript strike = snake.GetComponent<SumonObjectScript>();
-        strike.effect = Hidden(Killer(ArenaScene.Make(name + "Dust", snake.transform), 2, 0.5f));
+        strike.effect = Hidden(Killer(Parts.Make(name + "Dust", snake.transform), 2, 0.5f));
         strike.effect.transform.localPosition = new Vector3(0, -0.8f, 0);
         Clip(strike.effect, "Dust").On("Dust", 0.4f, "HideGroundEffect");
         Animator clip = Clip(snake, "Strike").On("Strike", 0.1f, "InitEffect").On("Strike", 0.2f, "MakeSnakeSound");

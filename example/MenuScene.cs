@@ -4,6 +4,7 @@ using System;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using static Parts;
 
 public static class MenuScene
 {
@@ -55,17 +56,17 @@ public static class MenuScene
         MakeButton("ShowStateNetworkPopup", main, menu.ShowStateNetworkPopup);
         MakeButton("OnOffRandomMode", main, menu.OnOffRandomMode);
         MakeButton("TestDailyReward", main, data.TestDailyReward);
-        LeaderBoardButton board = Make("LeaderBoard", main).AddComponent<LeaderBoardButton>();
+        LeaderBoardButton board = Host.UI("LeaderBoard", main).AddComponent<LeaderBoardButton>();
         MakeButton(board.gameObject, board.Click);
-        MusicButton musicButton = Make("OnOffMusic", main).AddComponent<MusicButton>();
+        MusicButton musicButton = Host.UI("OnOffMusic", main).AddComponent<MusicButton>();
         musicButton.states = Sprites("music", 2);
         MakeButton(musicButton.gameObject, () => { musicButton.Switch(); menu.OnOffMusic(); });
-        SoundButton soundButton = Make("OnOffSound", main).AddComponent<SoundButton>();
+        SoundButton soundButton = Host.UI("OnOffSound", main).AddComponent<SoundButton>();
         soundButton.states = Sprites("sound", 2);
         MakeButton(soundButton.gameObject, () => { soundButton.Switch(); menu.OnOffSound(); });
 
         // The older picker: a sprite pair (unlocked, locked) per character 1..39 at odd ids.
-        CharacterIconScript oldPicker = Make("CharacterIcon", main).AddComponent<CharacterIconScript>();
+        CharacterIconScript oldPicker = Host.UI("CharacterIcon", main).AddComponent<CharacterIconScript>();
         oldPicker.gameObject.AddComponent<Image>();
         oldPicker.maxId = 2 * (Characters - 1) + 1;
         oldPicker.character = Sprites("oldChar", oldPicker.maxId + 1);
@@ -76,15 +77,15 @@ public static class MenuScene
         MakeButton("UnlockAll", main, oldPicker.UnlockAll);
         menu.characterIcon = oldPicker;
 
-        LevelLoader loader = Make("LevelLoader", main).AddComponent<LevelLoader>();
+        LevelLoader loader = Host.UI("LevelLoader", main).AddComponent<LevelLoader>();
         Transform loading = Panel("LoadingPanel", canvas, false);
         loader.LoadingScene = loading.gameObject;
-        loader.LoadingBar = Make("LoadingBar", loading).AddComponent<Image>();
+        loader.LoadingBar = Host.UI("LoadingBar", loading).AddComponent<Image>();
         MakeButton("LoadLevel", main, loader.LoadLevel);
         // LoadingController loads as soon as it starts: it waits on its own loading screen.
         Transform loadingScreen = Panel("LoadingScreen", canvas, false);
         loadingScreen.gameObject.AddComponent<LoadingController>().ContentLoading =
-            Make("LoadingContent", loadingScreen).AddComponent<Image>();
+            Host.UI("LoadingContent", loadingScreen).AddComponent<Image>();
 
         // Daily reward: one claim button per day, live only on the day to claim.
         Transform daily = Panel("DailyRewardWindow", canvas, false);
@@ -120,9 +121,9 @@ public static class MenuScene
         MakeButton("BuyKunai", mainShop, menu.BuyKunai);
         MakeButton("BuyHealth", mainShop, menu.BuyHealth);
         MakeButton("BuyMana", mainShop, menu.BuyMana);
-        UpgradeHealth upgrade = Make("UpgradeHealth", mainShop).AddComponent<UpgradeHealth>();
+        UpgradeHealth upgrade = Host.UI("UpgradeHealth", mainShop).AddComponent<UpgradeHealth>();
         upgrade.sprites = Sprites("health", 5); // health 2..6
-        upgrade.image = Make("HealthImage", upgrade.transform).AddComponent<Image>();
+        upgrade.image = Host.UI("HealthImage", upgrade.transform).AddComponent<Image>();
         upgrade.priceText = Label("LifePrice", upgrade.transform);
         upgrade.healthText = Label("HealthLevel", upgrade.transform);
         upgrade.upgradeButton = MakeButton("BuyLife", upgrade.transform, menu.BuyLife);
@@ -189,9 +190,9 @@ public static class MenuScene
         CharacterSelection selection = select.gameObject.AddComponent<CharacterSelection>();
         selection.maxId = Characters - 1;
         selection.characterSprites = Sprites("char", Characters);
-        selection.currentCharacter = Make("CurrentCharacter", select).AddComponent<Image>();
+        selection.currentCharacter = Host.UI("CurrentCharacter", select).AddComponent<Image>();
         selection.character = new CharIcon[Characters];
-        ScrollCharSelect scroll = Make("ScrollCharSelect", select).AddComponent<ScrollCharSelect>();
+        ScrollCharSelect scroll = Host.UI("ScrollCharSelect", select).AddComponent<ScrollCharSelect>();
         scroll.scrollSelectChar = scroll.gameObject.AddComponent<ScrollRect>();
         scroll.characters = new GameObject[Characters];
         scroll.availableSprites = Sprites("charOn", Characters);
@@ -199,12 +200,12 @@ public static class MenuScene
         for (int i = 0; i < Characters; i++)
         {
             int id = i;
-            CharIcon icon = Make("CharIcon" + i, select).AddComponent<CharIcon>();
+            CharIcon icon = Host.UI("CharIcon" + i, select).AddComponent<CharIcon>();
             MakeButton(icon.gameObject, icon.Click);
             icon.charId = i;
-            icon.charIcon = Make("Icon", icon.transform).AddComponent<Image>();
+            icon.charIcon = Host.UI("Icon", icon.transform).AddComponent<Image>();
             icon.priceTxt = Label("Price", icon.transform);
-            icon.lockBtn = Make("Lock", icon.transform);
+            icon.lockBtn = Host.UI("Lock", icon.transform);
             icon.highlightColor = Color.green;
             icon.normalColor = Color.white;
             selection.character[i] = icon;
@@ -226,16 +227,6 @@ public static class MenuScene
         MakeButton("HideConnectError", storeError, menu.HideConnectError);
     }
 
-    // Singletons are plain objects; the menu's UI objects have a RectTransform.
-    static GameObject Make(string name, Transform parent = null) => parent == null ? new GameObject(name) : Host.UI(name, parent);
-
-    static Transform Panel(string name, Transform parent, bool active)
-    {
-        GameObject go = Make(name, parent);
-        go.SetActive(active);
-        return go.transform;
-    }
-
     // A popup comes to the front when it opens.
     static Transform Popup(string name, Transform parent)
     {
@@ -244,30 +235,11 @@ public static class MenuScene
         return popup;
     }
 
-    static Text Label(string name, Transform parent) => Make(name, parent).AddComponent<Text>();
-
-    static Button MakeButton(string name, Transform parent, Action onClick) => MakeButton(Make(name, parent), onClick);
-
-    static Button MakeButton(GameObject go, Action onClick)
-    {
-        if (go.GetComponent<Image>() == null) go.AddComponent<Image>();
-        Button button = go.AddComponent<Button>();
-        button.onClick.AddListener(() => onClick());
-        return button;
-    }
-
     static Toggle MakeToggle(string name, Transform parent, Action onChange)
     {
-        Toggle toggle = Make(name, parent).AddComponent<Toggle>();
+        Toggle toggle = Host.UI(name, parent).AddComponent<Toggle>();
         toggle.isOn = true; // on, as MenuScreenScript.Awake expects; the handler is wired after
         toggle.onValueChanged.AddListener(v => onChange());
         return toggle;
-    }
-
-    static Sprite[] Sprites(string name, int count)
-    {
-        Sprite[] sprites = new Sprite[count];
-        for (int i = 0; i < count; i++) sprites[i] = Host.Sprite(name + i);
-        return sprites;
     }
 }
