@@ -6,18 +6,19 @@ using UnityEngine.UI;
 
 public static partial class Kits
 {
+    // The ray kits' skills return to idle at once (idle 0).
     static void EquipRays(GameObject player, int character)
     {
         GameObject p = player;
         switch (character)
         {
             case 1: // Naruto: the kyubi ray, and the kyubi guard that takes a hit while ButtonSkill2Side is ready
-                Add<NarutoSkill>(p, "Kyubi").skillLength = 5;
+                Skill<NarutoSkill>(p, "Kyubi", 0).skillLength = 5;
                 Clip("Kyubi", (0.4f, "KyubiAttackEffect"), (0.8f, "FinishSkillAttack1"));
                 NarutoHealth naruto = p.AddComponent<NarutoHealth>();
                 naruto.nameState = "Die";
                 naruto.kyubiDefendButton = ArenaScene.SkillButtons[4].GetComponent<ButtonSkill2Side>();
-                naruto.narutoDefend = Add<NarutoDefend>(p, "KyubiDefend");
+                naruto.narutoDefend = Skill<NarutoDefend>(p, "KyubiDefend", 0);
                 Clip("KyubiDefend", (0.6f, "FinishSkillAttack2Side"));
                 break;
             case 2:
@@ -27,16 +28,16 @@ public static partial class Kits
                 if (character == 14) Chidori(p);
                 break;
             case 3: // Neji: the rotation, untouchable while it runs
-                Add<NejiSkill>(p, "HoiThien").skillLength = 5;
+                Skill<NejiSkill>(p, "HoiThien", 0).skillLength = 5;
                 Clip("HoiThien", (0.1f, "StartHoiThien"), (0.9f, "FinishHoiThien"), (1f, "FinishSkillAttack1"));
                 break;
             case 4: // Rock Lee: the open gate's fast state, ended by its counter
                 ArenaScene.Melee<RockLeeAttackControl>(p);
-                Add<RockleeSkill>(p, "OpenGate").counter = Counter("GateCounter", p, "SetNormalSpeed", 5);
+                Skill<RockleeSkill>(p, "OpenGate", 0).counter = Counter("GateCounter", p, "SetNormalSpeed", 5);
                 Clip("OpenGate", (0.3f, "BuffSpeed"), (0.6f, "FinishOpenGate"));
                 break;
             case 9: // Shikamaru: jump, hold in the air, fall
-                ShikamaruSkill2 fly = Add<ShikamaruSkill2>(p, "FlySkill");
+                ShikamaruSkill2 fly = Skill<ShikamaruSkill2>(p, "FlySkill", 0);
                 fly.yForce = 300;
                 Clip("FlySkill", (0.1f, "Jump"), (0.3f, "StandInAir"), (1.5f, "FallDown"),
                     (1.7f, "FinishFlySkill"), (1.7f, "ActiveSkillButton2"));
@@ -45,45 +46,41 @@ public static partial class Kits
                 Chidori(p);
                 break;
             case 25: // Hidan: dash (HindanSkill1 has no FinishChidori: its end is SetNormal) and the sword on both sides
-                HindanSkill1 dash = Add<HindanSkill1>(p, "HidanDash");
+                HindanSkill1 dash = Skill<HindanSkill1>(p, "HidanDash", 0);
                 dash.skillLength = 1.5f;
                 dash.deltaXMoveSkill = 4;
                 dash.speedMoveSkill = 10;
                 Clip("HidanDash", (0f, "DeActiveSkillButton"), (0.1f, "StartChidori"), (0.3f, "ChangeToSkillMove"),
                     (0.8f, "SetNormal"), (0.85f, "ActiveSkillButton"), (0.9f, "FinishSkillAttack1"));
-                Add<HidanSkillCenter>(p, "HidanSword");
-                GameObject sword = Box("HidanSwordBox", p.transform, 6, 1.5f, "Swing", (0.3f, "Disable"));
+                Skill<HidanSkillCenter>(p, "HidanSword", 0);
+                GameObject sword = Hidden(Body(Parts.Make("HidanSwordBox", p.transform), 6, 1.5f, "Swing", (0.3f, "Disable")));
                 sword.AddComponent<HidanSwordBox>();
                 sword.AddComponent<MissAnimationScript>();
-                GenObjectOneTime shows = p.AddComponent<GenObjectOneTime>();
-                shows.gameobjects = new[] { sword };
-                shows.gameobjectTransforms = new[] { p.transform };
+                OneTime(p, sword, p.transform);
                 ArenaScene.PlayerAnimator.On("HidanSword", 0.2f, "ShowObject", 0);
                 Clip("HidanSword", (0.8f, "FinishSumonSkill"), (0.8f, "ActiveSumonSkillButton"));
                 break;
             case 28: // Madara: the guard blocks a hit, then hides for DELAY; his defend skill ends with FinishDefend
                 MadaraHealth madara = p.AddComponent<MadaraHealth>();
                 madara.nameState = "Die";
-                madara.defPoint = Point("DefPoint", p, 0.6f);
+                madara.defPoint = Point("DefPoint", p.transform, 0.6f);
                 GameObject guard = Parts.Make("MadaraAutoDef");
-                Animator guardClips = guard.AddComponent<Animator>();
-                guardClips.defaultState = "Hide";
-                guardClips.On("MadaraDef", 0.5f, "Hide");
+                Animate(guard, "Hide").On("MadaraDef", 0.5f, "Hide");
                 madara.autoDefObject = guard.AddComponent<MadaraAutoDefObject>();
                 madara.autoDefObject.DELAY = 3;
                 madara.autoDefObject.canDef = true;
-                Add<SkillTwoSide>(p, "Defend");
+                Skill<SkillTwoSide>(p, "Defend", 0);
                 Clip("Defend", (0.8f, "FinishDefend"));
                 break;
             case 31: // Shisui: fast move, then the Rasengan (a GreatRaseganObject) where the move stopped
-                FastRasegan fast = Add<FastRasegan>(p, "FastRun");
+                FastRasegan fast = Skill<FastRasegan>(p, "FastRun", 0);
                 fast.raseganStateName = "Rasengan";
                 fast.fastMoveSpeed = 12;
                 fast.fastMoveAttackLength = 0.5f;
                 fast.distanceFastMove = 5;
-                fast.pointLeft = Point("PointLeft", p, -0.8f);
-                fast.pointRight = Point("PointRight", p, 0.8f);
-                fast.woodJustsu = Box("GreatRasengan", null, 1, 1, "Move", (1.5f, "DeActive"));
+                fast.pointLeft = Point("PointLeft", p.transform, -0.8f);
+                fast.pointRight = Point("PointRight", p.transform, 0.8f);
+                fast.woodJustsu = Hidden(Body(Parts.Make("GreatRasengan"), 1, 1, "Move", (1.5f, "DeActive")));
                 fast.woodJustsu.GetComponent<Animator>().On("Explosion", 0.4f, "DeActive");
                 GreatRaseganObject ball = fast.woodJustsu.AddComponent<GreatRaseganObject>();
                 ball.moveSpeed = 8;
@@ -99,14 +96,14 @@ public static partial class Kits
     // and its counter, which sends DisableSharinganEffect when it runs out.
     static void Sharingan(GameObject p, bool itachi)
     {
-        FireSkill fire = Add<FireSkill>(p, "Katon");
-        fire.fireBall = Box("FireBall", null, 3, 1, "Burn", (0.6f, "Hide"));
+        FireSkill fire = Skill<FireSkill>(p, "Katon", 0);
+        fire.fireBall = Hidden(Body(Parts.Make("FireBall"), 3, 1, "Burn", (0.6f, "Hide")));
         FireBallScript flame = fire.fireBall.AddComponent<FireBallScript>();
         flame.directionControl = p.GetComponent<DirectionControl>();
-        flame.fireBallPoint = Point("FireBallPoint", p, 2);
+        flame.fireBallPoint = Point("FireBallPoint", p.transform, 2);
         Clip("Katon", (0.3f, "InitFireBall"), (0.8f, "FinishSkillAttack1"), (0.9f, "ResumeWhenSharingan"));
 
-        SharinganSkill eye = Add<SharinganSkill>(p, "Sharingan");
+        SharinganSkill eye = Skill<SharinganSkill>(p, "Sharingan", 0);
         eye.sharinganEffect = Parts.Make("SharinganEffect", p.transform);
         eye.sharinganEffect.SetActive(false);
         Mediator m = itachi ? p.AddComponent<ItachiMediator>() : p.AddComponent<Mediator>();
@@ -125,46 +122,12 @@ public static partial class Kits
     // Skill2: the chidori dash; ChangeToSkillMove plays SkillMove, and reaching the end plays EndSkill.
     static void Chidori(GameObject p)
     {
-        KakashiSkill chidori = Add<KakashiSkill>(p, "Chidori");
+        KakashiSkill chidori = Skill<KakashiSkill>(p, "Chidori", 0);
         chidori.skillLength = 1.5f;
         chidori.deltaXMoveSkill = 4;
         chidori.speedMoveSkill = 10;
         Clip("Chidori", (0f, "DeActiveSkillButton"), (0.1f, "StartChidori"), (0.4f, "ChangeToSkillMove"));
         Clip("EndSkill", (0.1f, "FinishChidori"), (0.2f, "ActiveSkillButton"), (0.3f, "FinishSkillAttack2"));
-    }
-
-    static T Add<T>(GameObject p, string state) where T : AbstractAction
-    {
-        T skill = p.AddComponent<T>();
-        skill.nameState = state;
-        return skill;
-    }
-
-    static void Clip(string state, params (float time, string method)[] events)
-    {
-        foreach (var e in events) ArenaScene.PlayerAnimator.On(state, e.time, e.method);
-    }
-
-    static Transform Point(string name, GameObject p, float x)
-    {
-        Transform point = Parts.Make(name, p.transform).transform;
-        point.localPosition = new Vector3(x, 0, 0);
-        return point;
-    }
-
-    // A hidden skill object with a blank sprite, a trigger box and an Animator with its clip events.
-    static GameObject Box(string name, Transform parent, float w, float h, string state, params (float time, string method)[] events)
-    {
-        GameObject go = Parts.Make(name, parent);
-        go.AddComponent<SpriteRenderer>().sprite = Host.Sprite(name, w, h);
-        BoxCollider2D box = go.AddComponent<BoxCollider2D>();
-        box.size = new Vector2(w, h);
-        box.isTrigger = true;
-        Animator animator = go.AddComponent<Animator>();
-        animator.defaultState = state;
-        foreach (var e in events) animator.On(state, e.time, e.method);
-        go.SetActive(false);
-        return go;
     }
 
     // A buff's countdown on the HUD, hidden until the skill shows it.
