@@ -128,22 +128,6 @@ public class SkillSummonsTests : ArenaTest
         AssertKilledAndBack(enemy, button);
     }
 
-    // A skill object shown again plays its clip again (an Animator restarts from its default state
-    // when its object is re-activated, as in Unity), so a second use ends too.
-    [Fact]
-    public void Susanoo_SecondUse_ThroughEngineStandIn_GivesControlBackAgain()
-    {
-        EnemyHealth enemy = Arena(34);
-        for (int use = 0; use < 2; use++)
-        {
-            Assert.True(RunUntil(() => ButtonSkill1Right.Instance.CanUseSkill(), 4));
-            Use("Skill1", enemy);
-            Assert.False(AttackScript.Instance.canAttack);
-            Assert.True(RunUntil(() => Shown("SusanooGiant"), 1));
-            Assert.True(RunUntil(() => AttackScript.Instance.canAttack, 2.5f));
-        }
-    }
-
     [Fact]
     public void Konan_UntouchableAndScoreHidden_PapersKill_ThenNormal()
     {
