@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Base of the HUD's skill buttons: the cooldown of SkillButton, and Click for the button, which
-/// starts the skill when the cooldown allows and otherwise plays the kunai-drop sound.
+/// starts the skill when the cooldown allows, restarting its own cooldown when the skill starts,
+/// and otherwise plays the kunai-drop sound.
 /// </summary>
 public abstract class AbstractButtonSkill : SkillButton
 {
@@ -10,7 +11,10 @@ public abstract class AbstractButtonSkill : SkillButton
     {
         if (CanUseSkill())
         {
-            UseSkill();
+            if (UseSkill())
+            {
+                Fire();
+            }
         }
         else
         {
@@ -18,5 +22,5 @@ public abstract class AbstractButtonSkill : SkillButton
         }
     }
 
-    protected abstract void UseSkill();
+    protected abstract bool UseSkill();
 }

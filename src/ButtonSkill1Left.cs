@@ -12,8 +12,8 @@ public class ButtonSkill1Left : AbstractButtonSkill
         Instance = this;
     }
 
-    protected override void UseSkill()
+    protected override bool UseSkill()
     {
-        Skill1.Instance.UseSkillLeft();
+        return Skill1.Instance.UseSkillLeft();
     }
 }

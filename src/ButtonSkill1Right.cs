@@ -12,8 +12,8 @@ public class ButtonSkill1Right : AbstractButtonSkill
         Instance = this;
     }
 
-    protected override void UseSkill()
+    protected override bool UseSkill()
     {
-        Skill1.Instance.UseSkillRight();
+        return Skill1.Instance.UseSkillRight();
     }
 }

@@ -12,8 +12,8 @@ public class ButtonSkill2Left : AbstractButtonSkill
         Instance = this;
     }
 
-    protected override void UseSkill()
+    protected override bool UseSkill()
     {
-        Skill2.Instance.UseSkillLeft();
+        return Skill2.Instance.UseSkillLeft();
     }
 }

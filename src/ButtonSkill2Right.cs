@@ -12,8 +12,8 @@ public class ButtonSkill2Right : AbstractButtonSkill
         Instance = this;
     }
 
-    protected override void UseSkill()
+    protected override bool UseSkill()
     {
-        Skill2.Instance.UseSkillRight();
+        return Skill2.Instance.UseSkillRight();
     }
 }

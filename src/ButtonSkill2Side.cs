@@ -12,8 +12,8 @@ public class ButtonSkill2Side : AbstractButtonSkill
         Instance = this;
     }
 
-    protected override void UseSkill()
+    protected override bool UseSkill()
     {
-        SkillTwoSide.Instance.UseSkill();
+        return SkillTwoSide.Instance.UseSkill();
     }
 }

@@ -23,9 +23,7 @@ public class CharacterIconScript : MonoBehaviour
     {
         currentId = DataScript.Instance.GetCurrentId();
         currentCharacter = GetComponent<Image>();
-        // Before SetCharacterIcon runs, the start sprite comes from the entry just before
-        // currentId.
-        currentCharacter.sprite = character[currentId-1];
+        currentCharacter.sprite = character[currentId];
         SetCharacterIcon();
     }
 

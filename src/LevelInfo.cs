@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Enemy mix and kill count for one level. Only ids 1 and 2 are defined. Any other id leaves
-/// enemies null, and GenEnemy and CountEnemy then throw.
+/// Enemy mix and kill count for one level. Only ids 1 and 2 are defined; any later id takes level
+/// 2's mix.
 /// </summary>
 [System.Serializable]
 public class LevelInfo
@@ -23,6 +23,7 @@ public class LevelInfo
                 enemies[0] = new EnemyInfo(1, 0.8f, 0.8f, 10);
                 break;
             case 2:
+            default:
                 enemies = new EnemyInfo[2];
                 enemies[0] = new EnemyInfo(1, 2, 6f, 2);
                 enemies[1] = new EnemyInfo(2, 4, 8f, 3);

@@ -174,9 +174,10 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M5_OldPicker_NextUnlockPrevious()
+    public void M5_OldPicker_StartsOnTheUnlockedCharacter0_NextUnlockPrevious()
     {
         CharacterIconScript picker = Get<CharacterIconScript>("CharacterIcon");
+        Assert.Equal((Data.getCharacterName(0), false), (Text("UnlockText"), Get<Button>("Unlock").interactable));
         Click("NextCharacter");
         int slot = (picker.currentId + 1) / 2;
         Assert.Equal(Data.GetCoinToUnlock(slot) + "", Text("UnlockText"));

@@ -151,6 +151,18 @@ public class PlayTests : ArenaTest
     }
 
     [Fact]
+    public void Waves_PastLevelTwo_TheLastLevelsMixComesAgain()
+    {
+        Arena(waves: true);
+        Spawner.instance.NextLevel();
+        for (int i = 0; i < 5; i++) Spawner.instance.KillEnemy(); // level 2's five counted
+        Host.Step();
+        Assert.Equal(3, Spawner.instance.currentLevel);
+        Assert.True(RunUntil(() => Host.All.Any(o => o.name == "Samurai(Clone)"), 10));
+        NoExceptions();
+    }
+
+    [Fact]
     public void Health_AHitCostsAPointWithImmunity_TheLastEndsTheRun_ScoreStoredAndEnemiesFrozen()
     {
         GameManagerTest run = Arena(waves: false);
@@ -274,7 +286,7 @@ public class PlayTests : ArenaTest
     [InlineData("ButtonSkill2Left", "Skill2", "left")]
     [InlineData("ButtonSkill2Right", "Skill2", "right")]
     [InlineData("ButtonSkill2Side", "SkillTwoSide", "left")]
-    public void Skills_AButtonStartsItsSkill_LocksAttackAndThrow_TheFinishEventFreesThemAndRestartsTheCooldown(
+    public void Skills_AButtonStartsItsSkill_AndItsOwnCooldown_LocksAttackAndThrow_TheFinishEventFreesThemAndRestartsTheCooldown(
         string button, string state, string facing)
     {
         Arena(waves: false);
@@ -287,6 +299,7 @@ public class PlayTests : ArenaTest
         Assert.False(ThrowScript.Instance.canThrow);
         Assert.True(ControllerUseSkill.Instance.isUsingOneSkill);
         Assert.Equal(1, skill.foreGround.fillAmount);
+        Assert.False(skill.CanUseSkill()); // its own cooldown restarts, not only the other side's
         Host.Run(0.3f);
         Host.Click(button);
         Assert.Equal(1, skill.foreGround.fillAmount);

@@ -119,7 +119,7 @@ public class SkillProjectilesTests : ArenaTest
     }
 
     [Fact]
-    public void Zabuza_SwordSkill_SlowsTime_ThenHisDragonKills_TimeAndControlComeBack()
+    public void Zabuza_SwordSkill_SlowsTime_ThenHisDragonKills_TimeAndControlComeBack_Skill2StaysReady()
     {
         Arena(26);
         Host.Click("ButtonSkill1" + Side);
@@ -130,6 +130,7 @@ public class SkillProjectilesTests : ArenaTest
         GameObject dragon = Appears("SwordDragon(Clone)", 0.5f);
         Assert.True(RunUntil(() => Enemy.isDie, 0.5f));
         Assert.True(RunUntil(() => !dragon.activeSelf, 1.5f));
+        Assert.True(ButtonSkill2Left.Instance.CanUseSkill()); // a Skill1: Skill2's cooldown is not restarted
         AssertKilledAndControlBack();
     }
 
