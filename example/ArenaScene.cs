@@ -1,6 +1,7 @@
 // Scenes 1 and up, the arena of character scene - 1: the run controller, the HUD, the player, the
 // spawner with its enemy prefabs, effects, background strip and wrap markers, built from the game's
-// own classes. Buttons are named like the handlers they call. Ground at y = 0, camera at x = 0.
+// own classes. Buttons are named like the handlers they call. Ground at y = 0; the camera follows the
+// player on x.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,7 +9,7 @@ using static Parts;
 
 public static class ArenaScene
 {
-    public const float SpawnDeltaX = 6, Edge = 8;
+    public const float SpawnDeltaX = 6;
 
     // The parts a kit (Kits.cs) or a test reaches.
     public static GameObject Player, GameController, ContinuePanel;
@@ -21,12 +22,13 @@ public static class ArenaScene
 
     public static void Build(int scene)
     {
-        int character = scene - 1;
+        int character = scene == MenuScene.ChidoriScene ? 14 : scene - 1; // Chidori Sasuke plays Cs2 Sasuke's kit
         GameObject cam = Make("Main Camera");
         cam.tag = "MainCamera";
         cam.transform.position = new Vector3(0, 0, -10);
         Camera = cam.AddComponent<Camera>();
         Camera.orthographicSize = 5;
+        FollowCamera follow = cam.AddComponent<FollowCamera>();
 
         // Run controller and UI.
         GameController = Make("GameController");
@@ -104,6 +106,7 @@ public static class ArenaScene
         fx.manaEffect = Host.Prefab("ManaEffect");
 
         Player = BuildPlayer(character);
+        follow.target = Player.transform;
 
         // Background strip around the player: one tile to start, more cloned from the prefab.
         GeneratorBackgroundScript strip = Make("Background").AddComponent<GeneratorBackgroundScript>();
@@ -112,11 +115,12 @@ public static class ArenaScene
         strip.background = BackgroundTile(Host.Prefab("BackgroundTile"));
         strip.currentBackgrounds = new System.Collections.Generic.List<GameObject> { BackgroundTile(Make("BackgroundTile")) };
 
-        // DirectionControl sends a right-facing actor that meets BoxPointLeft to BoxPointRight and a
-        // left-facing one that meets BoxPointRight to BoxPointLeft: BoxPointLeft stands at the right
-        // end, where a right-facing player runs off, so the player wraps round.
-        WrapMarker("BoxPointLeft", Edge).AddComponent<BoxPointLeft>();
-        WrapMarker("BoxPointRight", -Edge).AddComponent<BoxPointRight>();
+        // The wrap markers stand at the view's edges and move with the camera. DirectionControl sends
+        // a right-facing actor (an enemy from the right walks toward -x) that meets BoxPointLeft to
+        // BoxPointRight, and a left-facing one that meets BoxPointRight to BoxPointLeft.
+        float halfView = Camera.orthographicSize * Camera.aspect;
+        WrapMarker("BoxPointLeft", cam.transform, -halfView).AddComponent<BoxPointLeft>();
+        WrapMarker("BoxPointRight", cam.transform, halfView).AddComponent<BoxPointRight>();
 
         Spawner = Make("Spawner").AddComponent<Spawner>();
         Spawner.deltaX = SpawnDeltaX;
@@ -275,11 +279,11 @@ public static class ArenaScene
         return tile;
     }
 
-    static GameObject WrapMarker(string name, float x)
+    static GameObject WrapMarker(string name, Transform camera, float x)
     {
-        GameObject marker = Make(name);
+        GameObject marker = Make(name, camera);
         marker.tag = name;
-        marker.transform.position = new Vector3(x, 0, 0);
+        marker.transform.localPosition = new Vector3(x, 0, 10);
         BoxCollider2D box = marker.AddComponent<BoxCollider2D>();
         box.size = new Vector2(0.5f, 4);
         box.isTrigger = true;
@@ -325,5 +329,16 @@ public static class ArenaScene
         attack.hit_delayTime = 0.2f;
         attack.attackLength = 1.5f;
         return attack;
+    }
+}
+
+// The host's follow camera, as an engine's would be: it keeps the player at the view's centre on x.
+public class FollowCamera : MonoBehaviour
+{
+    public Transform target;
+
+    void LateUpdate()
+    {
+        if (target != null) transform.position = new Vector3(target.position.x, transform.position.y, transform.position.z);
     }
 }

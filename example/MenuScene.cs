@@ -52,10 +52,8 @@ public static class MenuScene
         MakeButton("Rate", main, menu.Rate);
         MakeButton("Like", main, menu.Like);
         MakeButton("UpdateCoin", main, menu.UpdateCoin);
-        MakeButton("ShowSelectSkillPanel", main, menu.ShowSelectSkillPanel);
         MakeButton("ShowStateNetworkPopup", main, menu.ShowStateNetworkPopup);
         MakeButton("OnOffRandomMode", main, menu.OnOffRandomMode);
-        MakeButton("TestDailyReward", main, data.TestDailyReward);
         LeaderBoardButton board = Host.UI("LeaderBoard", main).AddComponent<LeaderBoardButton>();
         MakeButton(board.gameObject, board.Click);
         MusicButton musicButton = Host.UI("OnOffMusic", main).AddComponent<MusicButton>();
@@ -74,7 +72,6 @@ public static class MenuScene
         oldPicker.unlockButtonText = Label("UnlockText", oldPicker.unlockButton.transform);
         MakeButton("NextCharacter", main, oldPicker.NextCharacter);
         MakeButton("PreviousCharacter", main, oldPicker.PreviousCharacter);
-        MakeButton("UnlockAll", main, oldPicker.UnlockAll);
         menu.characterIcon = oldPicker;
 
         LevelLoader loader = Host.UI("LevelLoader", main).AddComponent<LevelLoader>();

@@ -63,6 +63,14 @@ public abstract class ArenaTest : IDisposable
         return Host.All.First(o => !before.Contains(o) && o.tag == "Enemy");
     }
 
+    // A type-1 spawner enemy from that side (1 right, -1 left) of the player; spawns on the other side are taken away.
+    protected static GameObject SpawnOn(int side)
+    {
+        GameObject e = Spawn();
+        while (Math.Sign(e.transform.position.x - PlayerX) != side) { UnityEngine.Object.Destroy(e); Host.Step(); e = Spawn(); }
+        return e;
+    }
+
     // The enemy, once it has walked within reach of the player (in 5 s at the most).
     protected static GameObject WalkUp(GameObject enemy, float reach)
     {

@@ -169,8 +169,12 @@ public class MenuTests : IDisposable
         Click("Play");
         Assert.Equal((33, 0), (Data.GetCurrentId(), Host.Scene));
         Assert.True(Active("SelectSkillPanel"));
+        Click("CloseSelectSkillPanel");
+        Assert.False(Active("SelectSkillPanel"));
+        Click("Play");
         Click("PlayAsChidoriSasuke");
         Assert.Equal(MenuScene.ChidoriScene, Host.Scene);
+        Assert.NotNull(ArenaScene.Player.GetComponent<KakashiSkill>()); // Chidori Sasuke's chidori
     }
 
     [Fact]
@@ -223,6 +227,25 @@ public class MenuTests : IDisposable
         Assert.Equal(before + offered, Data.GetCoin());
     }
 
+    // The program closes the app at the end of its input, saving what was done; the game's Quit ends it.
+    [Fact]
+    public void M6_LikePaysOnceAcrossRestartsOfTheProgram_QuitEndsIt()
+    {
+        TextReader input = Console.In;
+        TextWriter output = Console.Out;
+        Console.SetOut(TextWriter.Null);
+        try
+        {
+            foreach (string end in new[] { "", "click CloseFreeCoinPanel\nclick CloseShop\nkey Escape\nclick Quit\nclick CancelQuit\nclick BuyKunai\n" })
+            {
+                Console.SetIn(new StringReader("click OpenShop\nclick FreeCoinBtnClick\nclick LikeBtnClick\n" + end));
+                Game.Main(new[] { prefs });
+            }
+        }
+        finally { Console.SetIn(input); Console.SetOut(output); }
+        Assert.Equal((3200, 10), (Data.GetCoin(), Data.GetKunai()));
+    }
+
     [Fact]
     public void M7_BuyItem_ThroughStoreStandIn_AnswersUnpaid_ShowsConnectionError()
     {
@@ -266,7 +289,6 @@ public class MenuTests : IDisposable
     {
         foreach (var (open, close, panel) in new[] {
             ("OpenSettingWinDown", "CloseSettingWindown", "SettingWindow"),
-            ("ShowSelectSkillPanel", "CloseSelectSkillPanel", "SelectSkillPanel"),
             ("ShowStateNetworkPopup", "HideStateNetworkPopup", "StateNetworkPopup") })
         {
             Click(open);

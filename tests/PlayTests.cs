@@ -11,8 +11,7 @@ using Xunit;
 public class PlayTests : ArenaTest
 {
     static GameState State => GameManager.Instance().gameState;
-    static bool BannerShown => ((BannerView)typeof(AdmobManager).GetField("bannerView",
-        BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AdmobManager.Instance)).IsShown;
+    static bool BannerShown => Game.BannerShown;
 
     // Waits for the enemy to come near, then taps toward it until it dies.
     static void Kill(GameObject enemy)
@@ -27,19 +26,6 @@ public class PlayTests : ArenaTest
             Host.Run(0.3f);
         }
         Assert.True(health.isDie);
-    }
-
-    // Walks the player right, then spawns until an enemy comes in beyond the right wrap marker.
-    static GameObject SpawnBeyondTheRightMarker(int type)
-    {
-        for (int i = 0; i < 2; i++) { RunUntil(() => AttackScript.Instance.canAttack, 2); Tap(PlayerX + 5); }
-        RunUntil(() => AttackScript.Instance.canAttack, 2);
-        for (int i = 0; i < 10; i++)
-        {
-            GameObject enemy = Spawn(type);
-            if (enemy.transform.position.x > ArenaScene.Edge) return enemy;
-        }
-        throw new InvalidOperationException("no spawn on the right");
     }
 
     static void Die()
@@ -115,8 +101,7 @@ public class PlayTests : ArenaTest
     public void Waves_AnEnemyFromTheLeft_TurnsTowardThePlayer_AndWalksUp()
     {
         Arena();
-        GameObject enemy = Spawn();
-        while (enemy.transform.position.x > PlayerX) { UnityEngine.Object.Destroy(enemy); Host.Step(); enemy = Spawn(); }
+        GameObject enemy = SpawnOn(-1);
         float start = enemy.transform.position.x;
         Assert.Equal(Vector2.right.x, enemy.GetComponent<EnemyDetectorCollision>().rayDirection.x);
         WalkUp(enemy, 2);
@@ -367,41 +352,50 @@ public class PlayTests : ArenaTest
         Assert.True(Math.Abs(enemy.transform.position.x - PlayerX) < Math.Abs(x - PlayerX));
     }
 
+    // Rock Lee's open gate (character 4) makes each strike a 5-unit dash, which leaves the enemy behind.
     [Theory]
     [InlineData("Ninja", 1, true)]
     [InlineData("Kabuto", 5, true)]
     [InlineData("Kabuto", 5, false)]
-    public void Wrap_AnEnemyBeyondTheRightMarkerIsSentLeft_LeavingTheViewAliveCountsAsKilled(string name, int type, bool teleporting)
+    public void LeavingTheView_ALivingEnemyOutrunCountsAsKilled_KabutoOnlyWhileTeleporting(string name, int type, bool teleporting)
     {
-        Arena(waves: false);
-        GameObject enemy = SpawnBeyondTheRightMarker(type);
+        Arena(4);
+        Host.Click("ButtonSkill2Side");
+        RunUntil(() => AttackScript.Instance.canAttack && !ControllerUseSkill.Instance.IsUsingOneSkill(), 1);
+        GameObject enemy = Spawn(type);
         Assert.StartsWith(name, enemy.name);
         // Kabuto's teleport clip would raise isTeleport; the stand-in's clips carry events only.
         if (enemy.GetComponent<KabutoHealth>() is KabutoHealth kabuto) kabuto.isTeleport = teleporting;
-        Assert.True(RunUntil(() => enemy == null || enemy.transform.position.x < 0, 1));
-        Host.Run(1.5f);
+        Tap(2 * PlayerX - enemy.transform.position.x);
+        Host.Run(0.5f);
         Assert.Equal(teleporting, enemy == null);
         Assert.Equal(teleporting ? 1 : 0, Spawner.instance.level.killedEnemy);
     }
 
     [Fact]
-    public void Wrap_ThePlayerRunningOffOneEndComesInAtTheOther_TheBackgroundStripFollowsHim()
+    public void Wrap_TheCameraFollowsThePlayer_AnEnemyWalkingOutAtOneEdgeComesBackAtTheOther_TheStripFollows()
     {
         Arena(waves: false);
         GeneratorBackgroundScript strip = Host.Find("Background").GetComponent<GeneratorBackgroundScript>();
-        bool wrapped = false;
-        for (int i = 0; i < 8 && !wrapped; i++)
+        for (int i = 0; i < 8; i++)
         {
             RunUntil(() => AttackScript.Instance.canAttack, 2);
             Tap(PlayerX + 5);
-            for (int f = 0; f < 20 && !wrapped; f++) { float x = PlayerX; Host.Step(); wrapped = x > 6 && PlayerX < -6; }
+            Host.Run(0.2f);
+            Assert.Equal(PlayerX, ArenaScene.Camera.transform.position.x);
             Assert.Contains(strip.currentBackgrounds, t => Math.Abs(t.transform.position.x - PlayerX) <= 12);
         }
-        Assert.True(wrapped);
-        Host.Step();
-        Assert.Contains(strip.currentBackgrounds, t => t.transform.position.x <= PlayerX);
+        Assert.True(PlayerX > 10);
         Assert.All(strip.currentBackgrounds, t => Assert.InRange(t.transform.position.x - PlayerX, -12.5f, 12.5f));
         Assert.All(strip.currentBackgrounds, t => Assert.NotNull(t.GetComponent<SpriteRenderer>().sprite));
+
+        GameObject enemy = SpawnOn(1);
+        enemy.SendMessage("SetSide", "left"); // turned away from the player: it walks toward +x
+        Assert.True(RunUntil(() => enemy.transform.position.x < PlayerX, 3));
+        Assert.InRange(PlayerX - enemy.transform.position.x, 8, 9.5f);
+        WalkUp(enemy, 2);
+        Assert.Equal(0, Spawner.instance.level.killedEnemy);
+        NoExceptions();
     }
 
     [Fact]

@@ -20,17 +20,7 @@ public class SkillProjectilesTests : ArenaTest
         enemy = SpawnNear(side);
     }
 
-    // A spawner enemy from that side (1 right, -1 left) of the player; spawns on the other side are taken away.
-    static GameObject SpawnNear(int side)
-    {
-        GameObject e = null;
-        for (int i = 0; i < 20 && e == null; i++)
-        {
-            e = Spawn();
-            if (Math.Sign(e.transform.position.x - PlayerX) != side) { UnityEngine.Object.Destroy(e); Host.Step(); e = null; }
-        }
-        return WalkUp(e, 2.2f);
-    }
+    static GameObject SpawnNear(int side) => WalkUp(SpawnOn(side), 2.2f);
 
     static GameObject Live(string name) => Host.All.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
 

@@ -49,6 +49,8 @@ namespace UnityEngine
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(current);
+        // The host's view of the state playing (the screen shows it).
+        public string currentState => current;
 
         bool enabledBefore;
 
