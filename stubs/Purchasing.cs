@@ -52,7 +52,7 @@ namespace UnityEngine.Purchasing
 
     public class ProductCollection
     {
-        public Product[] all { get; }
+        Product[] all { get; }
 
         internal ProductCollection(Product[] products) { all = products; }
 

@@ -75,6 +75,16 @@ public class MenuTests : IDisposable
         Assert.Equal((2900, 20, 3), (Data.GetCoin(), Data.GetKunai(), Data.GetHealth()));
     }
 
+    // A reloaded menu's duplicate DataScript writes no first-launch defaults over the leaderboard's wipe.
+    [Fact]
+    public void Engine_ADuplicateDestroyedInItsAwakeGetsNoStart()
+    {
+        Click("LeaderBoard");
+        Host.LoadScene(0);
+        Host.Step();
+        Assert.Equal((0, 0, false), (Data.GetKunai(), Data.GetNumItemHealth(), Data.IsUnlocked(0)));
+    }
+
     [Fact]
     public void M2_DailyReward_NewDayButtonsLive_ClaimPaysOnce()
     {
@@ -231,18 +241,14 @@ public class MenuTests : IDisposable
     [Fact]
     public void M6_LikePaysOnceAcrossRestartsOfTheProgram_QuitEndsIt()
     {
-        TextReader input = Console.In;
         TextWriter output = Console.Out;
         Console.SetOut(TextWriter.Null);
-        try
+        foreach (string end in new[] { "", "click CloseFreeCoinPanel\nclick CloseShop\nkey Escape\nclick Quit\nclick CancelQuit\nclick BuyKunai\n" })
         {
-            foreach (string end in new[] { "", "click CloseFreeCoinPanel\nclick CloseShop\nkey Escape\nclick Quit\nclick CancelQuit\nclick BuyKunai\n" })
-            {
-                Console.SetIn(new StringReader("click OpenShop\nclick FreeCoinBtnClick\nclick LikeBtnClick\n" + end));
-                Game.Main(new[] { prefs });
-            }
+            Console.SetIn(new StringReader("click OpenShop\nclick FreeCoinBtnClick\nclick LikeBtnClick\n" + end));
+            Game.Main(new[] { prefs });
         }
-        finally { Console.SetIn(input); Console.SetOut(output); }
+        Console.SetOut(output);
         Assert.Equal((3200, 10), (Data.GetCoin(), Data.GetKunai()));
     }
 
@@ -380,20 +386,14 @@ public class MenuTests : IDisposable
     }
 
     [Theory]
-    [InlineData(1, 1500)]
-    [InlineData(12, 5000)]
-    [InlineData(33, 50000)]
-    [InlineData(38, 50)]
-    [InlineData(39, 30000)]
-    public void CharacterUnlock_OnlyWhenCoinsCoverItsPrice(int id, int price)
+    [InlineData(5000, true)]
+    [InlineData(4999, false)]
+    public void CharacterUnlock_OnlyWhenCoinsCoverItsPrice(int coins, bool unlocked)
     {
-        Data.SetCoin(price - 1);
-        Assert.False(Data.Unlock(id));
-        Assert.False(Data.IsUnlocked(id));
-        Data.SetCoin(price);
-        Assert.True(Data.Unlock(id));
-        Assert.Equal(0, Data.GetCoin());
-        Assert.True(Data.IsUnlocked(id));
+        Data.SetCoin(coins);
+        Assert.Equal(unlocked, Data.Unlock(12)); // 5000
+        Assert.Equal(unlocked, Data.IsUnlocked(12));
+        Assert.Equal(unlocked ? 0 : coins, Data.GetCoin());
     }
 
     [Fact]

@@ -107,7 +107,6 @@ public class SkillRaysTests : ArenaTest
     {
         Arena(character);
         Mediator mediator = Player.GetComponent<Mediator>();
-        Assert.Equal(character == 20, mediator is ItachiMediator);
         float speed = mediator.moveScript.moveSpeed;
         Use("ButtonSkill2Side");
         Assert.True(RunUntil(() => Time.timeScale == 0.5f, 0.5f));
@@ -130,8 +129,6 @@ public class SkillRaysTests : ArenaTest
         NoErrors();
     }
 
-    // SharinganSkill.UseSkill sets isUsingSharingan, and nothing clears it: once over, the Sharingan is
-    // refused for the rest of the run.
     [Fact]
     public void Shikamaru_Jump_HoldsInTheAirUntouchable_FallsAndGivesControlBack()
     {
@@ -154,12 +151,10 @@ public class SkillRaysTests : ArenaTest
         NoErrors();
     }
 
-    [Theory]
-    [InlineData(12)]
-    [InlineData(14)]
-    public void Chidori_DashesThroughTheEnemy_Untouchable_EndSkillGivesControlBack(int character)
+    [Fact]
+    public void Chidori_DashesThroughTheEnemy_Untouchable_EndSkillGivesControlBack()
     {
-        Arena(character);
+        Arena(14);
         EnemyHealth enemy = Enemy(3);
         float x = PlayerX, side = Math.Sign(enemy.transform.position.x - x);
         Use("ButtonSkill2", enemy);

@@ -118,7 +118,7 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1;
         public bool loop;
-        public bool playOnAwake = true;
+        bool playOnAwake = true;
 
         public void Play()
         {

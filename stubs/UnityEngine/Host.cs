@@ -17,8 +17,7 @@ namespace UnityEngine
         public static List<string> OpenedUrls = new();
         public static List<string> LogLines = new();
         public static bool HasQuit;
-        public static bool Echo;
-        public static string PrefsPath { get; set; } = NewPrefsPath();
+        internal static string PrefsPath { get; set; } = NewPrefsPath();
         public static int Scene => Engine.scene;
         public static IEnumerable<GameObject> All => Engine.objects.Where(o => o.Live).ToList();
 
@@ -129,13 +128,18 @@ namespace UnityEngine
             go.components[0] = go.tr = r;
         }
 
-        // Awake (once) and OnEnable, when the object is live and active; deferred during a build.
+        // Awake (once) and OnEnable, when the object is live and active; deferred during a build. A script
+        // whose object (or itself) is destroyed during its own Awake gets no Start, as in the engine.
         internal static void Wake(Component c)
         {
             var go = c.go;
             if (c.destroyed || !go.Live || !go.activeInHierarchy) return;
             if (deferDepth > 0) { if (!pending.Contains(c)) pending.Add(c); return; }
-            if (!c.awoken) { c.awoken = true; c.OnAwake(); Message(c, "Awake"); }
+            if (!c.awoken)
+            {
+                c.awoken = true; c.OnAwake(); Message(c, "Awake");
+                c.started |= doomed.Any(d => d.at <= Time.time && (ReferenceEquals(d.obj, go) || ReferenceEquals(d.obj, c)));
+            }
             if (c is Behaviour b && b.enabled && !c.enabledCalled && !c.destroyed && go.activeInHierarchy)
             {
                 c.enabledCalled = true;
@@ -516,18 +520,17 @@ namespace UnityEngine
             return go;
         }
 
-        // Serialized fields, as Unity copies them: public or [SerializeField], not static/readonly/[NonSerialized].
+        // Serialized fields, as Unity copies them: public, not static/readonly/[NonSerialized].
         static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
             if (from is MonoBehaviour)
             {
                 if (from is Behaviour fb) ((Behaviour)to).SetEnabledSilently(fb.enabled);
-                const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+                const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly;
                 for (var t = from.GetType(); t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
                     foreach (var f in t.GetFields(flags))
                     {
                         if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
-                        if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                         f.SetValue(to, Remap(f.GetValue(from), map));
                     }
             }

@@ -132,15 +132,9 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) => Write(message?.ToString() ?? "Null", false);
-        public static void LogError(object message) => Write("Error: " + message, true);
+        public static void Log(object message) => Host.LogLines.Add(message?.ToString() ?? "Null");
+        internal static void LogError(object message) => Host.LogLines.Add("Error: " + message);
         public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0) { }
-
-        static void Write(string line, bool error)
-        {
-            Host.LogLines.Add(line);
-            if (Host.Echo) (error ? Console.Error : Console.Out).WriteLine(line);
-        }
     }
 
     public sealed class WaitForSeconds
@@ -168,6 +162,6 @@ namespace UnityEngine
         internal int sceneIndex;
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
+        internal bool allowSceneActivation { get; set; } = true;
     }
 }
