@@ -110,7 +110,11 @@ public class AdmobManager : MonoBehaviour {
         if (!isRequestingBanner && !hasLoadBanner)
         {
             isRequestingBanner = true;
-          
+            // A banner that failed to load is destroyed before its replacement is made.
+            if (bannerView != null)
+            {
+                bannerView.Destroy();
+            }
             bannerView = new BannerView(bannerId, AdSize.Banner, AdPosition.Bottom);
          
             // Register for ad events.
@@ -169,10 +173,15 @@ public class AdmobManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Each call creates a new interstitial, because an interstitial can be shown only once.
+    /// Each call destroys the last interstitial and creates a new one, because an interstitial can be
+    /// shown only once.
     /// </summary>
     private void RequestInterstitial()
     {
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
         interstitial = new InterstitialAd(fullAdsId);
         interstitial.OnAdClosed += HandleOnFullAdsClose;
 

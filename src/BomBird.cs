@@ -57,7 +57,7 @@ public class BomBird : ItemScript {
 	}
 
 	public void SetSpeed(float speed) {
-		moveSpeed = 5;
+		moveSpeed = speed;
 	}
 
 	public void IncreaseSpeed(float time) {

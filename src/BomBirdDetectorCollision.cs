@@ -41,6 +41,10 @@ public class BomBirdDetectorCollision : MonoBehaviour {
 			// order for each hit, and then the loop breaks.
 			foreach (RaycastHit2D hit in hits) {
 				if (hit.collider.tag == "Player") {
+					// Marked dead and stopped before exploding, so later frames skip detection and
+					// the player is hit once.
+					bombirdHealth.isDie = true;
+					bomBird.isExplosion = true;
 					// The player is knocked toward the bird's own direction string.
 					hit.collider.gameObject.GetComponent<Health> ().Dying (bomBird.direction=="left"?"left":"right");
 

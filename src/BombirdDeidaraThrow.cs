@@ -59,7 +59,7 @@ public class BombirdDeidaraThrow : ItemScript {
 	}
 
 	public void SetSpeed(float speed) {
-		moveSpeed = 5;
+		moveSpeed = speed;
 	}
 
 	/// <summary>

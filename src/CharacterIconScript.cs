@@ -46,9 +46,9 @@ public class CharacterIconScript : MonoBehaviour
         currentId -= 2;
         if (currentId < 1)
         {
-            // Wrapping backwards lands on the last odd id below maxId. For example, maxId 10 gives
-            // 8.
-            currentId = maxId-2;
+            // Wrapping backwards lands on the last odd id below maxId, the last one NextCharacter
+            // shows. For example, maxId 10 gives 9 and maxId 11 gives 9.
+            currentId = maxId % 2 == 0 ? maxId-1 : maxId-2;
         }
         SetCharacterIcon();
     }

@@ -48,10 +48,11 @@ public class EnemyDetectorCollision : MonoBehaviour {
 
     void Start () {
         animator = GetComponent<Animator>();
-		// rayLength is fixed here from the half width plus attackLength.
+		// attackLength is taken from the attack script first; rayLength is then fixed from the half
+		// width plus attackLength.
+		attackLength = attackScript.attackLength;
 		rayLength = widthBound + attackLength;
         rayOrigion = rayOrigionTransform.position;
-		attackLength = attackScript.attackLength;
     }
 
     private void OnEnable()

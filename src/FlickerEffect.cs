@@ -12,8 +12,11 @@ public class FlickerEffect : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
+#if UNITY_EDITOR
+		// A developer's trial of the effect, kept out of the game's builds.
 		if(Input.GetKeyDown(KeyCode.S ))
 		StartCoroutine("BlinkOut");  
+#endif
 	}
 	public void StartEffect()
 	{

@@ -68,6 +68,11 @@ public class GameManagerTest : MonoBehaviour {
     void HandleOnStateChange()
     {
     }
+    // The GameManager outlives the scene, so this object's handler leaves it when it is destroyed.
+    void OnDestroy()
+    {
+        GM.OnStateChange -= HandleOnStateChange;
+    }
     public void StartGameOver()
     {
         GameOver();

@@ -17,8 +17,11 @@ public class ScrollCharSelect : MonoBehaviour {
 
     void Update()
     {
+#if UNITY_EDITOR
+        // A developer's reset of all progress, kept out of the game's builds.
         if (Input.GetKeyDown(KeyCode.A))
             PlayerPrefs.DeleteAll();
+#endif
     }
 
     public void SelectCharacter(int id)

@@ -52,7 +52,9 @@ public class SkillTwoSide : AbstractAction
         ThrowScript.Instance.canThrow = true;
         AttackScript.Instance.AutoReturn(delayToReturnIdle);
         ButtonSkill2Side.Instance.SetCooldownAcive(true);
-        GetComponent<Health>().isDie = false;
+        // Clears a skill's own untouchable isDie; a death during the skill (no health left) stands.
+        if (GetComponent<Health>().healthbar.current_Health > 0)
+            GetComponent<Health>().isDie = false;
     }
 
     public virtual void FinishSkillAttack2SideWhenMissBoss()

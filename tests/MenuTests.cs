@@ -63,6 +63,7 @@ public class MenuTests : IDisposable
         Assert.All(Enumerable.Range(1, 39), id => Assert.False(data.IsUnlocked(id)));
         MonoBehaviour[] kept = { data, SoundManager.Instance, AdmobManager.Instance, GameService.Instance };
         Click("BuyKunai");
+        Click("LeaderBoard"); // shows the leaderboard, the progress stays
 
         Host.LoadScene(0);
         Host.Step();
@@ -75,11 +76,11 @@ public class MenuTests : IDisposable
         Assert.Equal((2900, 20, 3), (Data.GetCoin(), Data.GetKunai(), Data.GetHealth()));
     }
 
-    // A reloaded menu's duplicate DataScript writes no first-launch defaults over the leaderboard's wipe.
+    // A reloaded menu's duplicate DataScript writes no first-launch defaults over a wipe of the prefs.
     [Fact]
     public void Engine_ADuplicateDestroyedInItsAwakeGetsNoStart()
     {
-        Click("LeaderBoard");
+        PlayerPrefs.DeleteAll();
         Host.LoadScene(0);
         Host.Step();
         Assert.Equal((0, 0, false), (Data.GetKunai(), Data.GetNumItemHealth(), Data.IsUnlocked(0)));
@@ -156,6 +157,8 @@ public class MenuTests : IDisposable
     public void M5_CharacterGrid_BuySelectRefuse_PlayLoadsIdPlusOne_Id33OpensSkillPanel()
     {
         Click("OpenSelectCharPanel");
+        Host.Key(KeyCode.A); // no key erases the progress
+        Host.Step();
         Click("CharIcon7"); // 3000: all the coins
         Assert.Equal(0, Data.GetCoin());
         Assert.True(Data.IsUnlocked(7));

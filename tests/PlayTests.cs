@@ -318,7 +318,8 @@ public class PlayTests : ArenaTest
         GameObject bird = Spawn(3);
         Assert.True(RunUntil(() => HP < 3, 4));
         Assert.True(bird.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Explosion"));
-        Assert.True(RunUntil(() => bird == null, 2));
+        Assert.True(bird.GetComponent<BomBirdHealth>().isDie && bird.GetComponent<BomBird>().isExplosion);
+        Assert.True(RunUntil(() => bird == null, 0.6f));
         Assert.Equal(2, HP);
     }
 

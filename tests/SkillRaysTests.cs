@@ -185,8 +185,8 @@ public class SkillRaysTests : ArenaTest
         NoErrors();
     }
 
-    // HindanSkill1.DeActiveSkillButton freezes ButtonSkill2Left/Right, its ActiveSkillButton restarts
-    // ButtonSkill1Left/Right: a Skill2 cooling down when the dash starts stays frozen.
+    // HindanSkill1.DeActiveSkillButton freezes ButtonSkill1Left/Right, the pair its ActiveSkillButton
+    // restarts: a Skill2 cooling down when the dash starts goes on cooling down.
     [Fact]
     public void HidanDash_DoesNotFreezeTheSkill2Cooldown()
     {

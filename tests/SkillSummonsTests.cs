@@ -174,6 +174,19 @@ public class SkillSummonsTests : ArenaTest
     }
 
     [Fact]
+    public void Snakes_APlayerKilledWhileTheyStrike_StaysDeadWhenTheRightSnakeEndsTheSkill()
+    {
+        EnemyHealth enemy = Arena(37);
+        HealthBarScript.instance.DecreaseHealth(2);
+        Use("Skill2Side", enemy);
+        Host.Run(0.5f);
+        Health.Instance.Dying("right"); // an enemy's blow
+        Host.Run(1.2f);
+        Assert.True(ButtonSkill2Side.Instance.isActive); // the skill's finish ran
+        Assert.True(Health.Instance.isDie);
+    }
+
+    [Fact]
     public void RaseganGuard_SlowsTime_SphereKills_TimeResumes()
     {
         EnemyHealth enemy = Arena(38);
