@@ -1,4 +1,4 @@
-// The menu (scene 0) as the example builds it: jobs M1..M9 through clicks, keys and frames, then the
+// The menu (scene 0) as the example builds it: its screens through clicks, keys and frames, then the
 // rules they rest on (prices, unlocks, daily reward dates, ads spacing, store purchases).
 using System;
 using System.Collections.Generic;
@@ -54,7 +54,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M1_FirstLaunch_DefaultsSavedAndRestored_SingletonsSurviveReload()
+    public void FirstLaunch_DefaultsSavedAndRestored_SingletonsSurviveReload()
     {
         DataScript data = Data;
         Assert.Equal(new[] { 3000, 10, 3, 1, 1 },
@@ -87,7 +87,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M2_DailyReward_NewDayButtonsLive_ClaimPaysOnce()
+    public void DailyReward_NewDayButtonsLive_ClaimPaysOnce()
     {
         Button open = Get<Button>("OpenDailyRewardWindown");
         Assert.True(open.interactable && open.GetComponent<Animator>().enabled);
@@ -108,7 +108,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M3_Shop_BuysKunaiLifeAndItems_LabelsFollow()
+    public void Shop_BuysKunaiLifeAndItems_LabelsFollow()
     {
         Click("OpenShop");
         Assert.True(Get<Animator>("MenuCanvas").GetCurrentAnimatorStateInfo(0).IsName("OpenShop"));
@@ -133,7 +133,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M4_Settings_TogglesStoredAndReadBack_MusicAndSoundOff()
+    public void Settings_TogglesStoredAndReadBack_MusicAndSoundOff()
     {
         Click("OpenSettingWinDown");
         Assert.Contains(Host.PlayedClips, c => c.name == "click");
@@ -154,7 +154,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M5_CharacterGrid_BuySelectRefuse_PlayLoadsIdPlusOne_Id33OpensSkillPanel()
+    public void CharacterGrid_BuySelectRefuse_PlayLoadsIdPlusOne_Id33OpensSkillPanel()
     {
         Click("OpenSelectCharPanel");
         Host.Key(KeyCode.A); // no key erases the progress
@@ -191,7 +191,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M5_OldPicker_StartsOnTheUnlockedCharacter0_NextUnlockPrevious()
+    public void OldPicker_StartsOnTheUnlockedCharacter0_NextUnlockPrevious()
     {
         CharacterIconScript picker = Get<CharacterIconScript>("CharacterIcon");
         Assert.Equal((Data.getCharacterName(0), false), (Text("UnlockText"), Get<Button>("Unlock").interactable));
@@ -213,7 +213,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M6_FreeCoins_LikeAndRatePayOnce_RewardVideosThroughAdsStandIn()
+    public void FreeCoins_LikeAndRatePayOnce_RewardVideosThroughAdsStandIn()
     {
         Click("OpenShop");
         Click("FreeCoinBtnClick");
@@ -242,7 +242,7 @@ public class MenuTests : IDisposable
 
     // The program closes the app at the end of its input, saving what was done; the game's Quit ends it.
     [Fact]
-    public void M6_LikePaysOnceAcrossRestartsOfTheProgram_QuitEndsIt()
+    public void LikePaysOnceAcrossRestartsOfTheProgram_QuitEndsIt()
     {
         TextWriter output = Console.Out;
         Console.SetOut(TextWriter.Null);
@@ -256,7 +256,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M7_BuyItem_ThroughStoreStandIn_AnswersUnpaid_ShowsConnectionError()
+    public void BuyItem_ThroughStoreStandIn_AnswersUnpaid_ShowsConnectionError()
     {
         Click("OpenShop");
         Click("ShowBuyCoinPanel");
@@ -269,7 +269,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M8_Escape_OpensQuitPanelOrClosesBuyCoinPanel_QuitDestroysBannerAndQuits()
+    public void Escape_OpensQuitPanelOrClosesBuyCoinPanel_QuitDestroysBannerAndQuits()
     {
         Escape();
         Assert.True(Active("QuitPanel"));
@@ -294,7 +294,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M8_Panels_OpenAndClose()
+    public void Panels_OpenAndClose()
     {
         foreach (var (open, close, panel) in new[] {
             ("OpenSettingWinDown", "CloseSettingWindown", "SettingWindow"),
@@ -316,7 +316,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M9_Loading_BarFollowsProgressToScene1_LoadingScreenLoadsScene2()
+    public void Loading_BarFollowsProgressToScene1_LoadingScreenLoadsScene2()
     {
         Image bar = Get<Image>("LoadingBar");
         Click("LoadLevel");

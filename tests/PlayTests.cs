@@ -1,5 +1,5 @@
-// The arena's jobs (P1-P6, P8-P14 of JOBS.md) played through the scenes the example builds: the
-// menu's singletons, then the arena of character 0, with taps, keys, clicks and clip events.
+// The arena played through the scenes the example builds: the menu's singletons, then the arena
+// of character 0, with taps, keys, clicks and clip events.
 using System;
 using System.Linq;
 using System.Reflection;

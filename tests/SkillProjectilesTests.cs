@@ -1,4 +1,4 @@
-// P7, the projectile kits (example/KitsProjectiles.cs): in each character's arena an enemy walks up,
+// The projectile kits (example/KitsProjectiles.cs): in each character's arena an enemy walks up,
 // the player clicks the skill button toward it, the clip events run the skill's own script and the
 // object it shows or throws kills the enemy; then control and the cooldowns come back.
 using System;

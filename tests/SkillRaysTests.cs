@@ -1,4 +1,4 @@
-// P7, ray, dash, buff and guard kits (example/KitsRays.cs): each character's skill through the HUD
+// The ray, dash, buff and guard kits (example/KitsRays.cs): each character's skill through the HUD
 // buttons, the player's clip events and the game's own scripts, in the arena of that character.
 using System;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// P7 for the summon kits (example/KitsSummons.cs): each character's arena loaded from the menu, a
+// The summon kits (example/KitsSummons.cs): each character's arena loaded from the menu, a
 // type-1 enemy from the spawner walked within reach, the skill started from its HUD button, and
 // the skill's own scripts and clip events (engine stand-in) kill it and give control back.
 using System;
