@@ -17,7 +17,7 @@ public class GenObjectOneTime : MonoBehaviour
     /// </summary>
     public void ShowObject(int i)
     {
-        gameobjects[i].transform.transform.position = gameobjectTransforms[i].position;
+        gameobjects[i].transform.position = gameobjectTransforms[i].position;
         gameobjects[i].transform.rotation = gameobjectTransforms[i].rotation;
         gameobjects[i].SetActive(true);
     }

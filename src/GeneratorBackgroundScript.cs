@@ -40,7 +40,7 @@ public class GeneratorBackgroundScript : MonoBehaviour
     }
     private void AddBackgroundRight(float farhtestBackgroundEndX)
     {
-        GameObject newBackground = Instantiate(background) as GameObject;
+        GameObject newBackground = Instantiate(background);
         newBackground.GetComponent<BackgroundScript>().SetSprite(typeBackground);
         float widthOfBackground = screenWidth;
         // Positions are tile centres, so the new tile sits one width past the rightmost one.
@@ -50,7 +50,7 @@ public class GeneratorBackgroundScript : MonoBehaviour
     }
     private void AddBackgroundLeft(float minX)
     {
-        GameObject newBackground = Instantiate(background) as GameObject;
+        GameObject newBackground = Instantiate(background);
         newBackground.GetComponent<BackgroundScript>().SetSprite(typeBackground);
         float widthOfBackground = screenWidth;
         float spawnX = minX - widthOfBackground;

@@ -17,7 +17,7 @@ public class NejiPushCharka : MonoBehaviour
 
     void Start()
     {
-        minPos = (GetComponent<BoxCollider2D>()).bounds.min;
+        minPos = GetComponent<BoxCollider2D>().bounds.min;
         startSprite = GetComponent<SpriteRenderer>().sprite;
     }
     public void Update()

@@ -61,14 +61,14 @@ public class SwordSkill : Skill1
         ActiveSkillButton();
         if (directionControl.currentDirection == "left")
         {
-            GameObject tmp = (GameObject) Instantiate(waterDragon, waterDragonPoint.position, gameObject.transform.rotation);
+            GameObject tmp = Instantiate(waterDragon, waterDragonPoint.position, gameObject.transform.rotation);
             // The spawned prefab must carry an ItemScript, which receives the direction it travels
             // in.
             tmp.GetComponent<ItemScript>().direction = "left";
         }
         else
         {
-            GameObject tmp = (GameObject) Instantiate(waterDragon, waterDragonPoint.position, gameObject.transform.rotation);
+            GameObject tmp = Instantiate(waterDragon, waterDragonPoint.position, gameObject.transform.rotation);
             tmp.GetComponent<ItemScript>().direction = "right";
         }
     }

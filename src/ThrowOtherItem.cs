@@ -15,11 +15,11 @@ public class ThrowOtherItem : MonoBehaviour {
 	{
 		SoundManager.Instance.MakeMissSound();
 		if(directionControl.currentDirection == "left") {
-			GameObject newKunai = Instantiate(item, throwPoint.position, gameObject.transform.rotation) as GameObject;
+			GameObject newKunai = Instantiate(item, throwPoint.position, gameObject.transform.rotation);
 			newKunai.GetComponent<ItemScript>().direction = "left";
 		}
 		else {
-			GameObject newKunai = Instantiate(item, throwPoint.position, gameObject.transform.rotation) as GameObject;
+			GameObject newKunai = Instantiate(item, throwPoint.position, gameObject.transform.rotation);
 			newKunai.GetComponent<ItemScript>().direction = "right";
 		}
 	}

@@ -23,11 +23,11 @@ public class WaterDragonSkill : Skill1 {
 	{
 		SoundManager.Instance.MakeWaterSound();
 		if(directionControl.currentDirection == "left") {
-			GameObject newKunai = Instantiate(waterDragon, waterDragonPoint.position, gameObject.transform.rotation) as GameObject;
+			GameObject newKunai = Instantiate(waterDragon, waterDragonPoint.position, gameObject.transform.rotation);
 			newKunai.GetComponent<ItemScript>().direction = "left";
 		}
 		else {
-			GameObject newKunai = Instantiate(waterDragon, waterDragonPoint.position, gameObject.transform.rotation) as GameObject;
+			GameObject newKunai = Instantiate(waterDragon, waterDragonPoint.position, gameObject.transform.rotation);
 			newKunai.GetComponent<ItemScript>().direction = "right";
 		}
 	}
