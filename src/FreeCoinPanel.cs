@@ -29,13 +29,11 @@ public class FreeCoinPanel : MonoBehaviour {
 
     void OnEnable()
     {
-        int temp = PlayerPrefs.GetInt("rate");
-        if (temp != 0)
+        if (PlayerPrefs.GetInt("rate") != 0)
         {
             rateCoinTxt.text = "Received";
         }
-        temp = PlayerPrefs.GetInt("like");
-        if (temp != 0)
+        if (PlayerPrefs.GetInt("like") != 0)
         {
             likeCoinTxt.text = "Received";
         }
@@ -64,8 +62,7 @@ public class FreeCoinPanel : MonoBehaviour {
     {
         // The page opens on every click, but coins are paid only while the flag is still 0.
         Application.OpenURL(fanpageUrl);
-        int temp = PlayerPrefs.GetInt("like");
-        if (temp == 0)
+        if (PlayerPrefs.GetInt("like") == 0)
         {
             DataScript.Instance.AddCoin(likeReward);
             PlayerPrefs.SetInt("like", 1);
@@ -76,8 +73,7 @@ public class FreeCoinPanel : MonoBehaviour {
     public void RateBtnClick()
     {
         Application.OpenURL(appUrl);
-        int temp = PlayerPrefs.GetInt("rate");
-        if (temp == 0)
+        if (PlayerPrefs.GetInt("rate") == 0)
         {
             DataScript.Instance.AddCoin(rateReward);
             PlayerPrefs.SetInt("rate", 1);

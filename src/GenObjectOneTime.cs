@@ -9,7 +9,7 @@ public class GenObjectOneTime : MonoBehaviour
     /// </summary>
     public void GenObject(int i)
     {
-        GameObject temp = Instantiate(gameobjects[i], gameobjectTransforms[i].position, gameobjectTransforms[i].rotation);
+        Instantiate(gameobjects[i], gameobjectTransforms[i].position, gameobjectTransforms[i].rotation);
     }
 
     /// <summary>

@@ -51,7 +51,7 @@ public class HakuMirror : MonoBehaviour {
     public void SpawnObject()
     {
         SoundManager.Instance.MakeMissSound();
-        GameObject spawnObject = Instantiate(spawnObjects[currentIndex], 
+        Instantiate(spawnObjects[currentIndex], 
             spawnPoints[currentIndex].position, spawnPoints[currentIndex].rotation);
         currentIndex++;
         // Index wraps after maxIndex, so both arrays need maxIndex+1 entries. For example,

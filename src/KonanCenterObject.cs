@@ -65,7 +65,7 @@ public class KonanCenterObject : MonoBehaviour
     public void SpawnObject(int i)
     {
         SoundManager.Instance.MakeMissSound();
-        GameObject item =  Instantiate(spawnObjects[i], spawnPoints[i].position, spawnPoints[i].rotation);
+        Instantiate(spawnObjects[i], spawnPoints[i].position, spawnPoints[i].rotation);
     }
 
     public void MakeFlySound()

@@ -84,7 +84,7 @@ public class ThrowScript : AbstractAction {
 	{
 		SoundManager.Instance.MakeMissSound();
 		GameManagerTest.instance.ThrowKunai();
-		GameObject newKunai = Instantiate(item, throwPoint.position, throwPoint.transform.rotation) as GameObject;
+		Instantiate(item, throwPoint.position, throwPoint.transform.rotation);
 		ControllerUseSkill.Instance.isUsingOneSkill = false;
 		AttackScript.Instance.AutoReturn(timeToReturnAfterThrow);
 		AttackScript.Instance.SetCanAttack();
