@@ -67,10 +67,10 @@ public class CharacterIconScript : MonoBehaviour
         {
             currentCharacter.sprite = character[currentId + 1];
             SetInteractButton(true);
-            int number = DataScript.Instance.GetCoinToUnlock((currentId + 1) / 2);
+            int price = DataScript.Instance.GetCoinToUnlock((currentId + 1) / 2);
             // A locked slot shows its coin price on the unlock button and leaves the button
             // clickable.
-            unlockButtonText.text = number + "";
+            unlockButtonText.text = price + "";
         }
     }
     public void SetInteractButton(bool canInteract)

@@ -10,7 +10,7 @@ public class CoinControl : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        foreach (Text a in txt)
-            a.text = DataScript.Instance.GetCoin() + "";
+        foreach (Text label in txt)
+            label.text = DataScript.Instance.GetCoin() + "";
     }
 }

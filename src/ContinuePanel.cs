@@ -13,8 +13,8 @@ public class ContinuePanel : MonoBehaviour {
 	}
 	void OnEnable()
 	{
-		int l = DataScript.Instance.GetLife();
-		message1.text = "You have "+l;
+		int life = DataScript.Instance.GetLife();
+		message1.text = "You have "+life;
 		GameManager.Instance().SetGameState(GameState.Continue);
 	}
 	public void Yes()

@@ -152,7 +152,7 @@ public class GameManagerTest : MonoBehaviour {
     }
     public void IncreaseCoin(int coin)
     {
-        this.currentCoin += coin;
+        currentCoin += coin;
     }
     public void IncreaseKunai(int kunai)
     {
@@ -171,8 +171,8 @@ public class GameManagerTest : MonoBehaviour {
     /// </summary>
     public void SaveCoin()
     {
-        int currentCoin = DataScript.Instance.GetCoin();
-        DataScript.Instance.SetCoin((currentCoin + this.currentCoin));
+        int storedCoin = DataScript.Instance.GetCoin();
+        DataScript.Instance.SetCoin(storedCoin + currentCoin);
     }
     public void SaveHighScore()
     {

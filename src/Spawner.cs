@@ -95,10 +95,10 @@ public class Spawner : MonoBehaviour
             spawnPosition = new Vector3(player.position.x - deltaX, originalPosition.y, originalPosition.z);
         }
         // type is 1-based, so enemies and level.enemies are indexed with type - 1.
-        GameObject gameObject = Instantiate(enemies[type - 1], spawnPosition, spawnPoints[point].rotation);
+        GameObject enemy = Instantiate(enemies[type - 1], spawnPosition, spawnPoints[point].rotation);
         // Enemies from the right side get "right" and enemies from the left get "left", passed
         // through SetSide.
-        gameObject.SendMessage("SetSide", point == 0 ? "right" : "left");
+        enemy.SendMessage("SetSide", point == 0 ? "right" : "left");
         level.enemies[type - 1].isSpawnming = false;
     }
 }

@@ -61,15 +61,15 @@ public class SwordSkill : Skill1
         ActiveSkillButton();
         if (directionControl.currentDirection == "left")
         {
-            GameObject tmp = Instantiate(waterDragon, waterDragonPoint.position, gameObject.transform.rotation);
+            GameObject waterDragonObject = Instantiate(waterDragon, waterDragonPoint.position, gameObject.transform.rotation);
             // The spawned prefab must carry an ItemScript, which receives the direction it travels
             // in.
-            tmp.GetComponent<ItemScript>().direction = "left";
+            waterDragonObject.GetComponent<ItemScript>().direction = "left";
         }
         else
         {
-            GameObject tmp = Instantiate(waterDragon, waterDragonPoint.position, gameObject.transform.rotation);
-            tmp.GetComponent<ItemScript>().direction = "right";
+            GameObject waterDragonObject = Instantiate(waterDragon, waterDragonPoint.position, gameObject.transform.rotation);
+            waterDragonObject.GetComponent<ItemScript>().direction = "right";
         }
     }
 

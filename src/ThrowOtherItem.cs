@@ -15,12 +15,12 @@ public class ThrowOtherItem : MonoBehaviour {
 	{
 		SoundManager.Instance.MakeMissSound();
 		if(directionControl.currentDirection == "left") {
-			GameObject newKunai = Instantiate(item, throwPoint.position, gameObject.transform.rotation);
-			newKunai.GetComponent<ItemScript>().direction = "left";
+			GameObject newItem = Instantiate(item, throwPoint.position, gameObject.transform.rotation);
+			newItem.GetComponent<ItemScript>().direction = "left";
 		}
 		else {
-			GameObject newKunai = Instantiate(item, throwPoint.position, gameObject.transform.rotation);
-			newKunai.GetComponent<ItemScript>().direction = "right";
+			GameObject newItem = Instantiate(item, throwPoint.position, gameObject.transform.rotation);
+			newItem.GetComponent<ItemScript>().direction = "right";
 		}
 	}
 }

@@ -23,12 +23,12 @@ public class WaterDragonSkill : Skill1 {
 	{
 		SoundManager.Instance.MakeWaterSound();
 		if(directionControl.currentDirection == "left") {
-			GameObject newKunai = Instantiate(waterDragon, waterDragonPoint.position, gameObject.transform.rotation);
-			newKunai.GetComponent<ItemScript>().direction = "left";
+			GameObject waterDragonObject = Instantiate(waterDragon, waterDragonPoint.position, gameObject.transform.rotation);
+			waterDragonObject.GetComponent<ItemScript>().direction = "left";
 		}
 		else {
-			GameObject newKunai = Instantiate(waterDragon, waterDragonPoint.position, gameObject.transform.rotation);
-			newKunai.GetComponent<ItemScript>().direction = "right";
+			GameObject waterDragonObject = Instantiate(waterDragon, waterDragonPoint.position, gameObject.transform.rotation);
+			waterDragonObject.GetComponent<ItemScript>().direction = "right";
 		}
 	}
 
