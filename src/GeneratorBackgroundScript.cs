@@ -38,13 +38,13 @@ public class GeneratorBackgroundScript : MonoBehaviour
     {
         GenerateBackgroundIfRequired();
     }
-    private void AddBackgroundRight(float farhtestBackgroundEndX)
+    private void AddBackgroundRight(float maxX)
     {
         GameObject newBackground = Instantiate(background);
         newBackground.GetComponent<BackgroundScript>().SetSprite(typeBackground);
         float widthOfBackground = screenWidth;
         // Positions are tile centres, so the new tile sits one width past the rightmost one.
-        float spawnX = farhtestBackgroundEndX + widthOfBackground;
+        float spawnX = maxX + widthOfBackground;
         newBackground.transform.position = new Vector3(spawnX, backGroundY, 0);
         currentBackgrounds.Add(newBackground);
     }
@@ -73,17 +73,16 @@ public class GeneratorBackgroundScript : MonoBehaviour
                 bgsToRemove.Add(background);
             }
         }
-        // Despite the names, this is the leftmost centre and the next is the rightmost. If the
-        // player is left of the leftmost centre, a tile is added on that side.
-        float farthestBackgroundEndX = GetMinBackgroundPosition();
-        float miniEndX = GetMaxBackgroundPosition();
-        if (farthestBackgroundEndX > playerX)
+        // If the player is left of the leftmost centre, a tile is added on that side.
+        float minX = GetMinBackgroundPosition();
+        float maxX = GetMaxBackgroundPosition();
+        if (minX > playerX)
         {
-            AddBackgroundLeft(farthestBackgroundEndX);
+            AddBackgroundLeft(minX);
         }
-        if (miniEndX < playerX)
+        if (maxX < playerX)
         {
-            AddBackgroundRight(miniEndX);
+            AddBackgroundRight(maxX);
         }
         //Remove bg cu
         foreach (GameObject bg in bgsToRemove)
